@@ -1,0 +1,12 @@
+namespace ZENNERIO
+{
+	/// <summary>
+	/// Relative grid cell size choices.
+	/// </summary>
+	public enum ImageBoxGridScale
+	{
+		Small,
+		Medium,
+		Large
+	}
+}
