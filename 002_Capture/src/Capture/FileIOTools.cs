@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Imaging;
-using Capture.Tools;
 using Capture.Model;
 namespace Capture
 {
