@@ -2228,17 +2228,17 @@ namespace Capture
                         //Set the desired units prior to creation
                         switch (this.ScaleBarUnits)
                         {
-                            case ZENNERIO.Overlay.SCALEUNITS.CM:
-                                ((ZENNERIO.OverlayScaleBar)newoverlay)._Units = ZENNERIO.Overlay.SCALEUNITS.UM;
-                                ((ZENNERIO.OverlayScaleBar)newoverlay)._LengthInMicrons = (int)SelectedBarSizeMicrons;
+                            case ZENNERIO.Overlay.SCALEUNITS.SU_CM:
+                                ((ZENNERIO.OverlayScaleBar)newoverlay)._Units = ZENNERIO.Overlay.SCALEUNITS.SU_CM;
+                                ((ZENNERIO.OverlayScaleBar)newoverlay)._LengthInMicrons = (int)(SelectedBarSizeMicrons * 10000.0f);
                                 break;
-                            case ZENNERIO.Overlay.SCALEUNITS.MM:
-                                ((ZENNERIO.OverlayScaleBar)newoverlay)._Units = ZENNERIO.Overlay.SCALEUNITS.MM;
+                            case ZENNERIO.Overlay.SCALEUNITS.SU_MM:
+                                ((ZENNERIO.OverlayScaleBar)newoverlay)._Units = ZENNERIO.Overlay.SCALEUNITS.SU_MM;
                                 ((ZENNERIO.OverlayScaleBar)newoverlay)._LengthInMicrons = (int)(SelectedBarSizeMicrons * 1000.0f);
                                 break;
-                            case ZENNERIO.Overlay.SCALEUNITS.UM:
-                                ((ZENNERIO.OverlayScaleBar)newoverlay)._Units = ZENNERIO.Overlay.SCALEUNITS.CM;
-                                ((ZENNERIO.OverlayScaleBar)newoverlay)._LengthInMicrons = (int)(SelectedBarSizeMicrons * 10000.0f);
+                            case ZENNERIO.Overlay.SCALEUNITS.SU_UM:
+                                ((ZENNERIO.OverlayScaleBar)newoverlay)._Units = ZENNERIO.Overlay.SCALEUNITS.SU_UM;
+                                ((ZENNERIO.OverlayScaleBar)newoverlay)._LengthInMicrons = (int)SelectedBarSizeMicrons;
                                 break;
                         }
 
@@ -2374,18 +2374,18 @@ namespace Capture
                         // settings in place.
                         switch (AnnotationUnits)
                         {
-                            case ZENNERIO.Overlay.SCALEUNITS.CM:
-                                ((ZENNERIO.OverlayLine)newoverlay).Units = ZENNERIO.Overlay.SCALEUNITS.CM;
+                            case ZENNERIO.Overlay.SCALEUNITS.SU_CM:
+                                ((ZENNERIO.OverlayLine)newoverlay).Units = ZENNERIO.Overlay.SCALEUNITS.SU_CM;
                                 ((ZENNERIO.OverlayLine)newoverlay).bShowLengthScaled = true;
                                 ((ZENNERIO.OverlayLine)newoverlay).bShowLengthPix = false;
                                 break;
-                            case ZENNERIO.Overlay.SCALEUNITS.MM:
-                                ((ZENNERIO.OverlayLine)newoverlay).Units = ZENNERIO.Overlay.SCALEUNITS.MM;
+                            case ZENNERIO.Overlay.SCALEUNITS.SU_MM:
+                                ((ZENNERIO.OverlayLine)newoverlay).Units = ZENNERIO.Overlay.SCALEUNITS.SU_MM;
                                 ((ZENNERIO.OverlayLine)newoverlay).bShowLengthScaled = true;
                                 ((ZENNERIO.OverlayLine)newoverlay).bShowLengthPix = false;
                                 break;
-                            case ZENNERIO.Overlay.SCALEUNITS.UM:
-                                ((ZENNERIO.OverlayLine)newoverlay).Units = ZENNERIO.Overlay.SCALEUNITS.UM;
+                            case ZENNERIO.Overlay.SCALEUNITS.SU_UM:
+                                ((ZENNERIO.OverlayLine)newoverlay).Units = ZENNERIO.Overlay.SCALEUNITS.SU_UM;
                                 ((ZENNERIO.OverlayLine)newoverlay).bShowLengthScaled = true;
                                 ((ZENNERIO.OverlayLine)newoverlay).bShowLengthPix = false;
                                 break;
