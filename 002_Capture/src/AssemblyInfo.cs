@@ -15,6 +15,7 @@ using System.Runtime.InteropServices;
 
 // Allow code to have access to internal members of library
 [assembly: InternalsVisibleToAttribute ("BaseSpace")]
+[assembly: InternalsVisibleTo("Capture.Tests")]
 
 // Setting ComVisible to false makes the types in this assembly not visible
 // to COM components.  If you need to access a type in this assembly from
