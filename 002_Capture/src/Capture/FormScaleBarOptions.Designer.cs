@@ -87,9 +87,9 @@ namespace Capture
             // 
             this.comboUnits.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboUnits.Items.AddRange(new object[] {
-            "um",
+            "cm",
             "mm",
-            "cm"});
+            "um"});
             this.comboUnits.Location = new System.Drawing.Point(176, 22);
             this.comboUnits.Name = "comboUnits";
             this.comboUnits.Size = new System.Drawing.Size(60, 21);
