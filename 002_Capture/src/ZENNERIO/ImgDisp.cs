@@ -7,8 +7,9 @@ using System.Runtime.InteropServices;
 namespace ZENNERIO
 {
     /// <summary>
-    /// Owns a pinned, row-padded pixel buffer with a Bitmap that shares the same memory, so writes
-    /// through the pointers show up in the Bitmap.
+    /// Owns a pinned, row-padded pixel buffer with a Bitmap that shows it. Four-byte pixels share
+    /// the buffer's memory; three-byte pixels are shown through a 32bpp copy that each write
+    /// through ImgDisp's own methods brings up to date.
     /// </summary>
     public class ImgDisp
     {
@@ -28,6 +29,8 @@ namespace ZENNERIO
         //Memory Handle
         private GCHandle m_MemHandle;
         private IntPtr m_pData;
+        private GCHandle m_BitmapHandle;
+        private IntPtr m_pBitmap;
 
         //Bitmap Attributes
         private int m_nBytesPerPixel;
@@ -160,10 +163,21 @@ namespace ZENNERIO
                 // the colours are unchanged.
                 pf = PixelFormat.Format32bppPArgb;
             }
+            // libgdiplus reads a Format24bppRgb Bitmap over this memory as 32 bits per pixel, so
+            // three-byte pixels get a 32bpp Bitmap over a second pinned buffer, which Refresh
+            // rewrites from the three-byte buffer. The earlier handle is not freed here either.
+            m_pBitmap = m_pData;
+            if (BytesPerPixel == 3)
+            {
+                m_BitmapHandle = GCHandle.Alloc(new byte[Width * 4 * Height], GCHandleType.Pinned);
+                m_pBitmap = m_BitmapHandle.AddrOfPinnedObject();
+                pf = PixelFormat.Format32bppPArgb;
+            }
             //Create the actual bitmap
-            m_Bitmap = new Bitmap(Width, Height, m_nPitch, pf, m_pData);
+            m_Bitmap = new Bitmap(Width, Height, Width * 4, pf, m_pBitmap);
             m_nWidth = Width;
             m_nHeight = Height;
+            Refresh();
 
             return true;
         }
@@ -181,6 +195,7 @@ namespace ZENNERIO
                 // Exceptions are swallowed here, so a failure leaves the buffer partly cleared
                 // without telling the caller.
                 ZeroData_RGB24(pRes, m_nWidth, m_nHeight, m_nPitch, m_nBytesPerPixel);
+                Refresh();
             }
             catch
             {
@@ -221,6 +236,16 @@ namespace ZENNERIO
         {
             // Passes bytes per pixel as the channel count for this image's own buffer.
             _HistStretch(GMin, GMax, m_pData, m_nWidth, m_nPitch, m_nHeight, m_nBytesPerPixel);
+            Refresh();
+        }
+
+        // Brings the 32bpp Bitmap of three-byte pixels up to date with the buffer.
+        private unsafe void Refresh()
+        {
+            if (m_nBytesPerPixel == 3)
+            {
+                CopyData_24bgr_to_32abgr((byte*)m_pData, (byte*)m_pBitmap, m_nWidth, m_nHeight, m_nPitch, m_nWidth * 4, false, false);
+            }
         }
 
         // Use FlipX and FlipY if necessary to do rotations and flips together with the copy.
@@ -243,6 +268,7 @@ namespace ZENNERIO
             try
             {
                 CopyData(pSrc, pRes, m_nWidth, m_nHeight, (int)mStruct.CapImg.nPitch, m_nPitch, (int)mStruct.CapImg.nChannels, (int)m_nBytesPerPixel, FlipX, FlipY);
+                Refresh();
             }
             catch
             {
@@ -273,6 +299,7 @@ namespace ZENNERIO
             try
             {
                 CopyData(pSrc, pRes, m_nWidth, m_nHeight, src.m_nPitch, m_nPitch, src.m_nBytesPerPixel, m_nBytesPerPixel, false, false);
+                Refresh();
             }
             catch
             {
@@ -332,6 +359,7 @@ namespace ZENNERIO
                 // The bitmap's Stride is used as the source pitch. It is assumed positive, meaning
                 // a top-down bitmap.
                 CopyData(pSrc, pRes, m_nWidth, m_nHeight, srcBmpData.Stride, m_nPitch, nChannels, m_nBytesPerPixel, false, false);
+                Refresh();
             }
             catch
             {
@@ -365,6 +393,7 @@ namespace ZENNERIO
                 // This plain copy is outside the try block, so exceptions from it reach the
                 // caller, unlike the channel copy below.
                 CopyData(pSrc, pRes, m_nWidth, m_nHeight, (int)mStruct.CapImg.nPitch, m_nPitch, (int)mStruct.CapImg.nChannels, (int)m_nBytesPerPixel, FlipX, FlipY);
+                Refresh();
                 return;
             }
 
@@ -372,6 +401,7 @@ namespace ZENNERIO
             try
             {
                 CopyDataColorise(pSrc, pRes, m_nWidth, m_nHeight, (int)mStruct.CapImg.nPitch, m_nPitch, (int)mStruct.CapImg.nChannels, (int)m_nBytesPerPixel, FlipX, FlipY, DestChannel);
+                Refresh();
             }
             catch
             {
@@ -403,6 +433,7 @@ namespace ZENNERIO
             if (DestChannel < 0)
             {
                 CopyData(pSrc, pRes, m_nWidth, m_nHeight, (int)mStruct.CapImg.nPitch, m_nPitch, (int)mStruct.CapImg.nChannels, (int)m_nBytesPerPixel, FlipX, FlipY);
+                Refresh();
                 return;
             }
 
@@ -410,6 +441,7 @@ namespace ZENNERIO
             try
             {
                 AddDataColorise(pSrc, pRes, m_nWidth, m_nHeight, (int)mStruct.CapImg.nPitch, m_nPitch, (int)mStruct.CapImg.nChannels, (int)m_nBytesPerPixel, FlipX, FlipY, DestChannel);
+                Refresh();
             }
             catch
             {
