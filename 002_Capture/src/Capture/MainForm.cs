@@ -376,8 +376,13 @@ namespace Capture
             // whatever the result.
             if (MacroimagerLicManager.IsLicensed() == false)
             {
+                // Under Mono a form closed inside its own Load is disposed before it is shown,
+                // which throws: the close is posted to run once the form is up.
                 if (DoLicenseCheck() == false)
-                    Close();
+                {
+                    BeginInvoke(new MethodInvoker(Close));
+                    return;
+                }
             }
             else
             {
