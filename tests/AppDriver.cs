@@ -16,26 +16,35 @@ namespace Capture.Tests
     internal sealed class AppDriver : IDisposable
     {
         public static readonly string SettingsFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/Allatec";
-        private readonly string _keptSettings = SettingsFolder + ".kept-by-tests";
         public readonly string Folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly string _keptSettings;
 
         public AppDriver()
         {
-            if (Directory.Exists(SettingsFolder))
-                Directory.Move(SettingsFolder, _keptSettings);
-            Directory.CreateDirectory(SettingsFolder);
-            Directory.CreateDirectory(Folder);
+            _keptSettings = Path.Combine(Folder, "kept-settings");
+            MoveFiles(SettingsFolder, _keptSettings);
             Environment.SetEnvironmentVariable("VXCAPTURE_CAMERAS", null);
         }
 
         public void Dispose()
         {
-            Directory.Delete(SettingsFolder, true);
-            if (Directory.Exists(_keptSettings))
-                Directory.Move(_keptSettings, SettingsFolder);
+            MoveFiles(SettingsFolder, Path.Combine(Folder, "run-settings"));
+            MoveFiles(_keptSettings, SettingsFolder);
             Directory.Delete(Folder, true);
             Environment.SetEnvironmentVariable("VXCAPTURE_CAMERAS", null);
             SetLicence(false, false, false);
+        }
+
+        // Files only: the settings folder may be a mount point, which cannot be moved.
+        private static void MoveFiles(string from, string to)
+        {
+            Directory.CreateDirectory(from);
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+            {
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+                File.Delete(file);
+            }
         }
 
         /// <summary>The try's licence state: MacroimagerLicManager's own private statics.</summary>
