@@ -1409,6 +1409,7 @@ namespace Capture
 
                 // Releasing W or E stops any zoom, whatever started it.
                 StopZooming();
+                m_CapMngr.Device(0).GetCamParameter(ZENNERIO.CaptureDevice.VXCAMPARAM.VXCP_ZOOM_SET_ABSOLUTE, ref m_nCurrentZoom);
             }
         }
 
@@ -1577,6 +1578,7 @@ namespace Capture
             if (m_CapMngr.Device(0) == null)
                 return;
             m_CapMngr.Device(0).SetCamParameter(ZENNERIO.CaptureDevice.VXCAMPARAM.VXCP_ZOOM_SET_ABSOLUTE, Imager.DefaultZoom);
+            m_nCurrentZoom = Imager.DefaultZoom;
         }
         #endregion
         private void cbAutoBrightness_CheckedChanged(object sender, EventArgs e)
