@@ -31,6 +31,8 @@ namespace Capture.Tests
             MoveFiles(SettingsFolder, Path.Combine(Folder, "run-settings"));
             MoveFiles(_keptSettings, SettingsFolder);
             Directory.Delete(Folder, true);
+            s_Waiting.ForEach(timer => timer.Stop());
+            s_Waiting.Clear();
             Environment.SetEnvironmentVariable("VXCAPTURE_CAMERAS", null);
             SetLicence(false, false, false);
         }
@@ -85,22 +87,29 @@ namespace Capture.Tests
                 if (form == null)
                     return;
                 timer.Stop();
-                timer.Dispose();
+                s_Waiting.Remove(timer);
                 act(form);
             };
+            s_Waiting.Add(timer);
             timer.Start();
         }
 
-        /// <summary>Mono's message box: the form with the given text, answered by its button.</summary>
+        // Dialog waits that never fired stop with the run, so they cannot answer a later test's dialog.
+        private static readonly System.Collections.Generic.List<Timer> s_Waiting = new System.Collections.Generic.List<Timer>();
+
+        /// <summary>
+        /// Mono's message box (it paints its text, msgbox_text, itself), answered by its button.
+        /// The click is posted: a box shown from a worker thread runs its own loop there.
+        /// </summary>
         public static void OnMessageBox(string textPart, string button, Action<string> seen = null)
         {
             OnForm<Form>(box =>
             {
-                string text = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text));
                 if (seen != null)
-                    seen(text);
-                box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-            }, f => f.GetType().Name == "MessageBoxForm" && string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)).Contains(textPart));
+                    seen(Field<string>(box, "msgbox_text"));
+                Button answer = box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button);
+                box.BeginInvoke(new MethodInvoker(answer.PerformClick));
+            }, f => f.GetType().Name == "MessageBoxForm" && Field<string>(f, "msgbox_text").Contains(textPart));
         }
 
         /// <summary>
@@ -116,6 +125,8 @@ namespace Capture.Tests
                 dialog.Close();
             });
             MainForm form = new MainForm();
+            bool shown = false;
+            form.Shown += (s, e) => shown = true;
             int step = 0;
             DateTime deadline = DateTime.Now.AddSeconds(90);
             Timer timer = new Timer { Interval = 100 };
@@ -125,6 +136,8 @@ namespace Capture.Tests
                 {
                     if (DateTime.Now > deadline)
                         throw new TimeoutException("Step " + step + " did not finish");
+                    if (!shown)
+                        return;
                     if (step < steps.Length && steps[step](form))
                         step++;
                     if (step < steps.Length)

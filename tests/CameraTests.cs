@@ -60,19 +60,6 @@ namespace Capture.Tests
             AppDriver.Call(form, down ? "OnKeyDown" : "OnKeyUp", new KeyEventArgs(keys));
         }
 
-        // The camera prompt of the connecting worker: Mono's message box paints its text (msgbox_text) and is
-        // answered on its own thread.
-        private static void AnswerNoCamera(string button, Action seen = null)
-        {
-            AppDriver.OnForm<Form>(box =>
-            {
-                if (seen != null)
-                    seen();
-                Button answer = box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button);
-                box.BeginInvoke(new MethodInvoker(answer.PerformClick));
-            }, f => f.GetType().Name == "MessageBoxForm" && AppDriver.Field<string>(f, "msgbox_text") == "No camera detected!");
-        }
-
         // The first dark pixel of a row of the shown frame: the sliding square of the camera's bottom rows.
         private static int DarkAt(MainForm form, int y)
         {
@@ -119,14 +106,14 @@ namespace Capture.Tests
         [Fact]
         public void NoCamera_TheRetryPromptConnectsOnceACameraIsThere()
         {
-            AnswerNoCamera("Retry", () => Environment.SetEnvironmentVariable("VXCAPTURE_CAMERAS", "1"));
+            AppDriver.OnMessageBox("No camera detected!", "Retry", text => Environment.SetEnvironmentVariable("VXCAPTURE_CAMERAS", "1"));
             Run("0", null, null, form => Live(form) && AppDriver.Find<Button>(form, "btnIn").Enabled);
         }
 
         [Fact]
         public void NoCamera_Cancel_LeavesTheCameraControlsOff()
         {
-            AnswerNoCamera("Cancel");
+            AppDriver.OnMessageBox("No camera detected!", "Cancel");
             Run("0", null, null, form =>
             {
                 if (AppDriver.Field<FormProgress>(form, "FP").Visible || AppDriver.Field<ToolStripStatusLabel>(form, "StatusStripLabel").Text == "No Image")
