@@ -311,6 +311,8 @@ namespace Capture
             CurrentCalibration.Load();
 
             UpdateZoomSteps();
+            // Made before the logger's message box, where timerFootSwitchCorrector ticks into it.
+            m_CapMngr = new ZENNERIO.CaptureManager();
             // Diagnostics is read only here, which is why toggling it with Ctrl+Shift+D needs a
             // restart.
             if (Imager.Diagnostics > 0)
@@ -331,7 +333,6 @@ namespace Capture
                 EventLogger.LogMsg("Session information not loaded", EventLogger.EVENTTYPE.WARN);
 
             EventLogger.LogMsg("Creating Capture Manager...", EventLogger.EVENTTYPE.INFO);
-            m_CapMngr = new ZENNERIO.CaptureManager();
 
             if (m_CapMngr.Create() == true)
                 EventLogger.LogMsg("Capture Manager created OK", EventLogger.EVENTTYPE.INFO);
