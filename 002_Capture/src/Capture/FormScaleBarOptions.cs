@@ -35,10 +35,9 @@ namespace Capture
         {
             nudLength.Value = (decimal)_mainForm.ScaleBarLength;
             // The units list follows the SCALEUNITS values: MainForm draws the bar for value 0
-            // with the length in um, 1 in mm and 2 in cm.
+            // with the length in cm, 1 in mm and 2 in um.
             comboUnits.SelectedIndex = (int)_mainForm.ScaleBarUnits;
-            // A size not in the list (the setting starts at 0) shows 18, as the annotation
-            // font list does.
+            // A size not in the list shows 18, as the annotation font list does.
             int indx = comboFontSize.Items.IndexOf(_mainForm.ScaleBarFontSize);
             comboFontSize.SelectedIndex = indx < 0 ? 2 : indx;
             cbInvertScaleBar.Checked = _mainForm.InvertScaleBar;

@@ -519,6 +519,7 @@ namespace Capture
             // 
             this.displayPanel.AutoSize = false;
             this.displayPanel.BotRight = new System.Drawing.Point(0, 0);
+            this.displayPanel.ContextMenuStrip = this.contextMenuStripDisplay;
             this.displayPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.displayPanel.GridColorAlternate = System.Drawing.Color.Gainsboro;
             this.displayPanel.Image = null;

@@ -1070,9 +1070,9 @@ namespace Capture
                 if (piScale == null)
                 {
                     // PropertyItem has no public constructor, so an item already in the file is
-                    // reused as a template and retagged. This requires the JPEG to carry at least
-                    // one property item.
-                    piScale = XBitmap.PropertyItems[0];
+                    // reused as a template and retagged, or a blank one is made when the JPEG
+                    // carries none (libgdiplus saves none).
+                    piScale = XBitmap.PropertyItems.Length > 0 ? XBitmap.PropertyItems[0] : (PropertyItem)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PropertyItem));
                     piScale.Id = 0x9286;	//UserComment 
                     piScale.Type = 2;		//ASCII string
                 }
@@ -1100,7 +1100,6 @@ namespace Capture
         private void ReadExifData(String fileName)
         {
             PropertyItem EXIF_Object_Name = null;
-            PropertyItem EXIF_Object_Scale = null;
 
             System.Text.Encoding aE = System.Text.Encoding.UTF8;
             string oStr;
@@ -1110,15 +1109,14 @@ namespace Capture
             {
                 try
                 {
-                    //read the user comment and the maker note
+                    //read the user comment
                     EXIF_Object_Name = XBitmap.GetPropertyItem(0x9286);
-                    EXIF_Object_Scale = XBitmap.GetPropertyItem(0x927c);
 
                 }
                 catch (System.Exception exc)
                 {
                     Trace.WriteLine("AddExifInfo " + exc.Message);
-                    // If either tag is absent, GetPropertyItem throws and the method returns here,
+                    // If the tag is absent, GetPropertyItem throws and the method returns here,
                     // leaving the calibration's scale unchanged.
                     return;
                 }
@@ -1126,9 +1124,6 @@ namespace Capture
 
                 oStr = ConvertToString(EXIF_Object_Name.Value);
                 Trace.WriteLine("EXIF Comment = " + oStr);
-
-                oStr = ConvertToString(EXIF_Object_Scale.Value);
-                Trace.WriteLine("EXIF Data = " + oStr);
 
                 //Now parse the data
                 string szObj = "";
@@ -2248,10 +2243,10 @@ namespace Capture
                         }
 
                         //need to check if scale has been set
-                        if (((ZENNERIO.OverlayScaleBar)newoverlay)._PixelScaleMicronsPerPix == 0)
+                        if (((ZENNERIO.OverlayScaleBar)newoverlay)._PixelScaleMicronsPerPix <= 0)
                         {
-                            // A scale of 0 from GetScale is treated as uncalibrated, and no
-                            // overlay is added.
+                            // A scale of 0 or -1 (a zoom the calibration has no value for) from
+                            // GetScale is treated as uncalibrated, and no overlay is added.
                             MessageBox.Show("This objective is not calibrated - please calibrate before adding scale bar.");
                             return;
                         }

@@ -98,7 +98,7 @@ namespace Capture.Model
         [ImagerProperty]
         public float AnnotateScaleBarLength { get; set; } = 100;
         [ImagerProperty]
-        public int AnnotateScaleFontSizeSelection { get; set; }
+        public int AnnotateScaleFontSizeSelection { get; set; } = 18;
         [ImagerProperty]
         public int AnnotateScalePlacement { get; set; }
         [ImagerProperty]
