@@ -88,18 +88,6 @@ namespace Capture.Tests
             }, f => f.GetType().Name == "DialogForm");
         }
 
-        // Mono's message box draws its text (msgbox_text) rather than holding it in a control.
-        private static void OnMessage(string textPart, string button, Action<string> seen = null)
-        {
-            Func<Form, string> text = f => (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
-            AppDriver.OnForm<Form>(box =>
-            {
-                if (seen != null)
-                    seen(text(box));
-                box.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
-            }, f => f.GetType().Name == "MessageBoxForm" && text(f).Contains(textPart));
-        }
-
         private static void OnScaleBarOptions(decimal length, int units, int placement)
         {
             AppDriver.OnForm<FormScaleBarOptions>(d =>
@@ -166,7 +154,7 @@ namespace Capture.Tests
                     Assert.Equal(new[] { "Hello" }, AppDriver.Find<ListBox>(form, "listBoxText").Items.Cast<string>());
                     Assert.Equal("A1", Overlays(form)[5].Label);
 
-                    OnMessage("Save annotated image", "Yes");
+                    AppDriver.OnMessageBox("Save annotated image", "Yes");
                     OnFileDialog(saved);
                     Click(form, "btnAnnotate");
                     Assert.True(form.IsUpdateDisplayOn);
@@ -294,13 +282,13 @@ namespace Capture.Tests
                     {
                         OnScaleBarOptions((decimal)bars[i][0], (int)bars[i][1], (int)bars[i][2]);
                         if (i == 3)
-                            OnMessage("", "OK", messages.Add);
+                            AppDriver.OnMessageBox("", "OK", messages.Add);
                         Click(form, "btnScaleBar");
                         Drag(form, 100 + 100 * i, 300, 100 + 100 * i, 300);
                     }
                     form.CurrentCalibration.SourceList.Clear();
                     OnScaleBarOptions(100m, 2, 0);
-                    OnMessage("", "OK", messages.Add);
+                    AppDriver.OnMessageBox("", "OK", messages.Add);
                     Click(form, "btnScaleBar");
                     Drag(form, 500, 300, 500, 300);
 
