@@ -461,7 +461,7 @@ namespace Capture
         private void nudCalibrationSteps_ValueChanged(object sender, EventArgs e)
         {
             Imager.CalibrationSteps = (int) nudCalibrationSteps.Value;
-            Settings.Default.Save();
+            Imager.Save();
         }
 
         private void nudTargetSize_ValueChanged(object sender, EventArgs e)
