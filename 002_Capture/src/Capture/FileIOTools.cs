@@ -109,13 +109,16 @@ namespace Capture
             }
 
 
-            // Each call consumes a sequence number, so building the primary and the backup name
-            // for one image gives them different numbers.
+            // The primary and the backup name of one image share its number: the number advances
+            // after the last name built for the image, the backup's when the backup folder is on.
             szSaveDir = szDirectory + info.SessionNumber;
             {
                 // D3 pads to at least three digits: 7 becomes "007", while 1234 stays "1234".
                 szSaveDir = szSaveDir + "_" + Imager.FileSeqNumber.ToString("D3");
-                Imager.FileSeqNumber++;
+                if (BackupSaveString || !Imager.EnableBackupPath)
+                {
+                    Imager.FileSeqNumber++;
+                }
             }
 
 

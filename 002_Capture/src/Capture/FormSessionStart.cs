@@ -317,16 +317,16 @@ namespace Capture
                 return;
             }
             DateTime result;
-            // The month is stored as its number (MAR gives "3"), while the constructor and Today
-            // store the culture's abbreviated name. TryDate must accept both forms. Text that does
-            // not parse in the current culture is ignored.
+            // The month is stored as the culture's abbreviated name (MAR gives "Mar"), as the
+            // constructor and Today store it, so TryDate never reads a numeric month. Text that
+            // does not parse in the current culture is ignored.
             if (!DateTime.TryParseExact(button.Text, "MMM", CultureInfo.CurrentCulture, DateTimeStyles.None, out result))
             {
                 return;
             }
 
-            // Store the number
-            _buildMonth = result.Month.ToString(CultureInfo.InvariantCulture);
+            // Store the name
+            _buildMonth = result.ToString("MMM");
             TryDate();
         }
 
@@ -398,9 +398,8 @@ namespace Capture
         private void TryDate()
         {
             DateTime date;
-            // The string is read with the current culture, so the order of numeric day and month
-            // follows that culture's short-date pattern. An impossible day such as 31 with FEB
-            // fails here.
+            // The month is a name, so the culture's order of numeric day and month does not
+            // apply: "05/Mar/2024" is 5 March. An impossible day such as 31 with FEB fails here.
             if (DateTime.TryParse(_buildDay + "/" + _buildMonth + "/" + DateTime.Now.Year, out date))
             {
                 tbDate.BackColor = Control.DefaultBackColor;
@@ -437,7 +436,7 @@ namespace Capture
                 tbDate.Text += "/ - ";
             }
             tbDate.Text += "/" + DateTime.Now.Year;
-            // On failure only the display changes, e.g. "31/2/2024" on red.
+            // On failure only the display changes, e.g. "31/Feb/2024" on red.
             // _buildingSessionInfo.Date keeps the last date that parsed.
             tbDate.BackColor = Color.PaleVioletRed;
         }
@@ -493,8 +492,7 @@ namespace Capture
         {
             // Build the date based on now
             _buildDay = DateTime.Now.ToString("dd");
-            // This resets the month to the culture's abbreviated name, not the number stored by
-            // the month buttons.
+            // The culture's abbreviated name, as the month buttons store it.
             _buildMonth = DateTime.Now.ToString("MMM");
             TryDate();
         }

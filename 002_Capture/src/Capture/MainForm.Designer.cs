@@ -567,7 +567,7 @@ namespace Capture
             this.statusStrip1.Location = new System.Drawing.Point(0, 25);
             this.statusStrip1.Name = "statusStrip1";
             this.statusStrip1.Size = new System.Drawing.Size(1268, 22);
-            this.statusStrip1.TabIndex = 3;
+            this.statusStrip1.TabIndex = 6;
             this.statusStrip1.Text = "statusStrip1";
             // 
             // StatusStripLabel

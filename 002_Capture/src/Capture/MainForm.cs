@@ -1069,10 +1069,9 @@ namespace Capture
 
                 if (piScale == null)
                 {
-                    // PropertyItem has no public constructor, so an item already in the file is
-                    // reused as a template and retagged. This requires the JPEG to carry at least
-                    // one property item.
-                    piScale = XBitmap.PropertyItems[0];
+                    // PropertyItem has no public constructor, so one is made uninitialised; every
+                    // field is set below. (A JPEG saved by libgdiplus carries no item to copy.)
+                    piScale = (PropertyItem)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PropertyItem));
                     piScale.Id = 0x9286;	//UserComment 
                     piScale.Type = 2;		//ASCII string
                 }
@@ -1088,8 +1087,8 @@ namespace Capture
                 piScale.Id = 0x927c;	//MakerNote 
                 XBitmap.SetPropertyItem(piScale);
                 
-                //Save the image
-                XBitmap.Save(szFilename);
+                //Save the image, again at the configured quality
+                FileIOTools.SaveJPG(szFilename, XBitmap);
             }
 
             //Clean up
