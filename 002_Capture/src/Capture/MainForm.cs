@@ -1089,8 +1089,8 @@ namespace Capture
                 piScale.Id = 0x927c;	//MakerNote 
                 XBitmap.SetPropertyItem(piScale);
                 
-                //Save the image
-                XBitmap.Save(szFilename);
+                //Save the image, again at the configured quality
+                FileIOTools.SaveJPG(szFilename, XBitmap);
             }
 
             //Clean up
