@@ -15,7 +15,7 @@ namespace Capture.Tests
     public class AnnotationTests : IDisposable
     {
         private static TheImager Imager { get { return TheImager.Instance; } }
-        private readonly object[] _kept = { Imager.SavePath, Imager.LettersOnly, Imager.NumbersOnly, Imager.SectionsAreNumbers, Imager.SectionLetterFirst, Imager.SectionUseSeparator, Imager.NoLine, Imager.NoText, Imager.DisplayQualityMode };
+        private readonly object[] _kept = { Imager.SavePath, Imager.LettersOnly, Imager.NumbersOnly, Imager.SectionsAreNumbers, Imager.SectionLetterFirst, Imager.SectionUseSeparator, Imager.NoLine, Imager.NoText, Imager.DisplayQualityMode, Imager.SavePathBackup, Imager.EnableBackupPath };
 
         public void Dispose()
         {
@@ -28,6 +28,8 @@ namespace Capture.Tests
             Imager.NoLine = (bool)_kept[6];
             Imager.NoText = (bool)_kept[7];
             Imager.DisplayQualityMode = (int)_kept[8];
+            Imager.SavePathBackup = (string)_kept[9];
+            Imager.EnableBackupPath = (bool)_kept[10];
         }
 
         #region Driving the program
@@ -123,15 +125,18 @@ namespace Capture.Tests
         #endregion
 
         [Fact]
-        public void Annotate_EachToolDrawsOnTheFrozenFrame_AndResumeSavesTheAnnotatedJpeg_ThenTheThumbnailOpensIt()
+        public void Annotate_EachToolDrawsOnTheFrozenFrame_AndResumeSavesTheAnnotatedJpegAndItsBackup_ThenTheThumbnailOpensIt()
         {
             using (AppDriver app = new AppDriver())
             {
                 string saved = Path.Combine(app.Folder, "annotated.jpg");
+                string backup = Directory.CreateDirectory(Path.Combine(app.Folder, "backup")).FullName;
                 OverlayScaleBar bar = null;
                 app.Run(true, true, Live, form =>
                 {
                     Imager.SavePath = app.Folder;
+                    Imager.SavePathBackup = backup;
+                    Imager.EnableBackupPath = true;
                     Annotate(form, 2f);
                     Tool<ToolStripComboBox>(form, "tsComboLine").ComboBox.SelectedIndex = 8;   // 9 px
                     // Each tool in its own colour: red, green, blue, yellow, magenta, cyan, white.
@@ -155,8 +160,11 @@ namespace Capture.Tests
                     Assert.Equal("A1", Overlays(form)[5].Label);
 
                     AppDriver.OnMessageBox("Save annotated image", "Yes");
+                    string error = null;
+                    AppDriver.OnMessageBox("Problem saving JPEG", "OK", text => error = text);
                     OnFileDialog(saved);
                     Click(form, "btnAnnotate");
+                    Assert.Null(error);
                     Assert.True(form.IsUpdateDisplayOn);
                     Assert.Same(form.m_ImgDisp[0].m_Bitmap, AppDriver.Field<Image[]>(form.Display, "m_Buffers")[0]);
                     Assert.Empty(Overlays(form));
@@ -167,6 +175,7 @@ namespace Capture.Tests
                     return true;
                 });
 
+                Assert.Equal(File.ReadAllBytes(saved), File.ReadAllBytes(Path.Combine(backup, "annotated.jpg")));
                 using (Bitmap jpeg = new Bitmap(saved))
                 {
                     Assert.True(Near(jpeg.GetPixel(120, 40), Color.Red));
@@ -186,7 +195,7 @@ namespace Capture.Tests
         }
 
         [Fact]
-        public void Load_ReadsTheScaleFromTheExifUserComment_AndAMeasuredLineUsesIt()
+        public void Load_ReadsTheScaleFromTheExif_AndAMeasuredLineUsesIt()
         {
             using (AppDriver app = new AppDriver())
             {

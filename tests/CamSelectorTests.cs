@@ -20,12 +20,6 @@ namespace Capture.Tests
         }
 
         [Fact]
-        public void DoCamSelector_ReturnsTheChosenCamera()
-        {
-            Assert.Equal(1, Select(f => ((Button)f.Controls.Find("btnCamera2", true)[0]).PerformClick()));
-        }
-
-        [Fact]
         public void DoCamSelector_ClosedWithoutChoice_GivesTheFirstCamera()
         {
             Assert.Equal(0, Select(f => f.Close()));

@@ -68,12 +68,12 @@ namespace Capture.Tests
         }
 
         [Fact]
-        public void LiveView_GreyAndMirroredFramesChangeOnTheDisplay_WithResolutionAndFpsInTheStatusBar()
+        public void LiveView_GreyAndMirroredFramesChangeOnTheDisplay_WithConnectionAndResolutionInTheStatusBar()
         {
             int square = -1;
             Run(null, "MonoMode=1 MirrorY=True", null,
                 form => AppDriver.Field<ToolStripStatusLabel>(form, "lblStatusResolution").Text == "640x480" && (square = DarkAt(form, 24)) >= 0
-                    && AppDriver.Field<ToolStripStatusLabel>(form, "lblStatusFPS").Text.EndsWith("FPS") && !AppDriver.Field<ToolStripStatusLabel>(form, "lblStatusFPS").Text.StartsWith("0"),
+                    && AppDriver.Field<ToolStripStatusLabel>(form, "StatusStripLabel").Text == "Connected",
                 form => DarkAt(form, 24) >= 0 && DarkAt(form, 24) != square,
                 form =>
                 {
@@ -81,7 +81,7 @@ namespace Capture.Tests
                     Assert.True(pixel.R == pixel.G && pixel.G == pixel.B);
                     Assert.Equal(-1, DarkAt(form, 455));
                     StatusStrip status = AppDriver.Find<StatusStrip>(form, "statusStrip1");
-                    Assert.True(AppDriver.Field<ToolStripStatusLabel>(form, "lblStatusFPS").Visible);
+                    Assert.False(AppDriver.Field<ToolStripStatusLabel>(form, "lblStatusFPS").Visible);
                     Assert.False(status.Bounds.IntersectsWith(AppDriver.Find<ToolStrip>(form, "toolStripAnnotationOptions").Bounds));
                     Assert.True(status.Bottom <= status.Parent.Height);
                     Assert.False(AppDriver.Field<FormProgress>(form, "FP").Visible);

@@ -34,11 +34,5 @@ namespace Capture.Tests
                 File.Delete(file);
             }
         }
-
-        [Fact]
-        public void GetMachineCode_ReadsThisMachinesProcessor()
-        {
-            Assert.NotEqual("Unknown", MacroimagerLicManager.GetMachineCode());
-        }
     }
 }

@@ -39,6 +39,10 @@ namespace System.Management
 
         static string ProcessorId(Dictionary<string, string> cpu)
         {
+            // Arm has no x86 fields: its main ID register (MIDR) from the fields it lists; the architecture field is 0xF on Armv7 and later.
+            Func<string, uint> field = key => Convert.ToUInt32(cpu[key], 16);
+            if (!cpu.ContainsKey("cpu family"))
+                return (field("CPU implementer") << 24 | field("CPU variant") << 20 | 0xFu << 16 | field("CPU part") << 4 | field("CPU revision")).ToString("X16");
             int family = int.Parse(cpu["cpu family"]), model = int.Parse(cpu["model"]), stepping = int.Parse(cpu["stepping"]);
             uint eax = (uint)(stepping & 0xF | (model & 0xF) << 4 | Math.Min(family, 0xF) << 8 | (model >> 4) << 16 | Math.Max(family - 0xF, 0) << 20);
             string[] flags = cpu["flags"].Split(' ');

@@ -593,6 +593,7 @@ namespace Capture
             this.lblStatusFPS.Name = "lblStatusFPS";
             this.lblStatusFPS.Size = new System.Drawing.Size(35, 17);
             this.lblStatusFPS.Text = "FPS 0";
+            this.lblStatusFPS.Visible = false;
             // 
             // lblStatusErr
             // 

@@ -1101,6 +1101,7 @@ namespace Capture
         private void ReadExifData(String fileName)
         {
             PropertyItem EXIF_Object_Name = null;
+            PropertyItem EXIF_Object_Scale = null;
 
             System.Text.Encoding aE = System.Text.Encoding.UTF8;
             string oStr;
@@ -1110,14 +1111,15 @@ namespace Capture
             {
                 try
                 {
-                    //read the user comment
+                    //read the user comment and the maker note
                     EXIF_Object_Name = XBitmap.GetPropertyItem(0x9286);
+                    EXIF_Object_Scale = XBitmap.GetPropertyItem(0x927c);
 
                 }
                 catch (System.Exception exc)
                 {
                     Trace.WriteLine("AddExifInfo " + exc.Message);
-                    // If the tag is absent, GetPropertyItem throws and the method returns here,
+                    // If either tag is absent, GetPropertyItem throws and the method returns here,
                     // leaving the calibration's scale unchanged.
                     return;
                 }
@@ -1125,6 +1127,9 @@ namespace Capture
 
                 oStr = ConvertToString(EXIF_Object_Name.Value);
                 Trace.WriteLine("EXIF Comment = " + oStr);
+
+                oStr = ConvertToString(EXIF_Object_Scale.Value);
+                Trace.WriteLine("EXIF Data = " + oStr);
 
                 //Now parse the data
                 string szObj = "";
@@ -2024,7 +2029,7 @@ namespace Capture
             {
                 // The backup copy keeps the chosen file name but is written to
                 // Imager.SavePathBackup.
-                szBackupFilename = Imager.SavePathBackup + "\\" +  Path.GetFileName(saveFileDialog.FileName);
+                szBackupFilename = Path.Combine(Imager.SavePathBackup, Path.GetFileName(saveFileDialog.FileName));
             }
             SaveFile(saveFileDialog.FileName, true, szBackupFilename);
             _AnnotationHasChangedSinceLastSave = false;
