@@ -7,10 +7,10 @@ namespace Capture.Tests
     public class AutoCalibrateTests
     {
         // A light frame with a dark disc of radius 50 at (330, 250) whose edge ramps over 4 px.
-        static unsafe ImgDisp Frame(bool withDisc)
+        static unsafe ImgDisp Frame(bool withDisc, int bytesPerPixel = 3)
         {
             ImgDisp img = new ImgDisp();
-            img.Create(640, 480, 3);
+            img.Create(640, 480, bytesPerPixel);
             for (int y = 0; y < 480; y++)
                 for (int x = 0; x < 640; x++)
                 {
@@ -42,6 +42,12 @@ namespace Capture.Tests
             Assert.True(cal.FindCircleFine(50, coarse.X - 10, coarse.X + 10, coarse.Y - 10, coarse.Y + 10));
             Assert.InRange(cal.BestCircle.X, 329, 331);
             Assert.InRange(cal.BestCircle.Y, 249, 251);
+
+            // Four-byte pixels give the same gradients.
+            cal.Init(Frame(true, 4));
+            Assert.True(cal.FindCircle(50, 80, 560, 60, 420));
+            Assert.InRange(cal.BestCircle.X, 328, 332);
+            Assert.InRange(cal.BestCircle.Y, 248, 252);
         }
     }
 }

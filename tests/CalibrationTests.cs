@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 namespace Capture.Tests
@@ -40,6 +42,9 @@ namespace Capture.Tests
             byte[][] kept = new byte[2][];
             for (int i = 0; i < 2; i++)
                 kept[i] = File.Exists(files[i]) ? File.ReadAllBytes(files[i]) : null;
+            // A culture whose decimal separator is the comma that separates zoom and scale.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             try
             {
                 Built().Save();
@@ -54,6 +59,7 @@ namespace Capture.Tests
             }
             finally
             {
+                Thread.CurrentThread.CurrentCulture = culture;
                 for (int i = 0; i < 2; i++)
                 {
                     if (kept[i] != null)

@@ -126,6 +126,29 @@ namespace Capture.Tests
         }
 
         [Fact]
+        public void ACameraInUse_LeavesTheSecondManagerUnconnected_AndAParameterTheDriverRefusesGivesFalse()
+        {
+            ZENNERIO.CaptureManager first = new ZENNERIO.CaptureManager(), second = new ZENNERIO.CaptureManager();
+            try
+            {
+                Assert.True(first.ConnectToCamera(0));
+                Assert.False(second.ConnectToCamera(0));
+                Assert.False(second.IsConnected());
+
+                int value = 5;
+                Assert.False(first.Device(0).GetCamParameter(P.VXCP_ZOOM_STOP, ref value));
+                Assert.False(first.Device(0).SetCamParameter(P.VXCP_SENSOR_GAIN, 1));
+                Assert.True(first.Device(0).SetCamParameter(P.VXCP_ZOOM_SET_ABSOLUTE, 100));
+                Assert.True(first.Device(0).GetCamParameter(P.VXCP_ZOOM_SET_ABSOLUTE, ref value) && value == 100);
+            }
+            finally
+            {
+                first.DisconnectAll();
+                second.DisconnectAll();
+            }
+        }
+
+        [Fact]
         public void CameraControls_MoveTheCamerasBrightnessZoomAndFocus()
         {
             Run(null, "MinZoom=0 MaxZoom=16384 DefaultZoom=3000 ExposureIncrementSize=2", null,

@@ -63,6 +63,14 @@ namespace Capture.Tests
                 Assert.Equal(Color.Red.ToArgb(), Argb(dd.GetDisplayPanel(1).Image));
                 Assert.NotSame(dd.GetDisplayPanel(0).Image, dd.GetDisplayPanel(1).Image);
                 Assert.Equal(Color.Blue.ToArgb(), ThumbArgb(dd, 0));
+
+                // The strip keeps copies: the images they replace are released.
+                Bitmap shifted;
+                string name = "";
+                Strip(dd).GetPicBoxImage(0, out shifted, ref name);
+                dd.Snap();
+                Assert.Throws<ArgumentException>(() => shifted.Width);
+                Assert.Equal(Color.Blue.ToArgb(), ThumbArgb(dd, 1));
             }
         }
 
@@ -80,6 +88,12 @@ namespace Capture.Tests
 
                 Assert.Equal(Color.Blue.ToArgb(), Argb(dd.GetDisplayPanel(1).Image));
                 Assert.Equal(Color.Red.ToArgb(), Argb(dd.GetDisplayPanel(2).Image));
+
+                // Onto a pane that is still empty the image moves.
+                Raise(dd.GetDisplayPanel(3), "OnDragDrop", new DragEventArgs(new DataObject(2), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+
+                Assert.Equal(Color.Blue.ToArgb(), Argb(dd.GetDisplayPanel(3).Image));
+                Assert.Null(dd.GetDisplayPanel(1).Image);
             }
         }
 

@@ -127,5 +127,16 @@ namespace Capture.Tests
             img.ZeroImage();
             Assert.Equal(Color.FromArgb(255, 0, 0, 0), img.m_Bitmap.GetPixel(7, 0));
         }
+
+        [Fact]
+        public void Create_OfOneBytePixelsAfterALargerImage_TakesTheNewSize()
+        {
+            ImgDisp img = new ImgDisp();
+            img.Create(640, 480, 3);
+            img.Create(32, 24, 1);
+            Assert.Equal(32, img.Width());
+            Assert.Equal(24, img.Height());
+            img.ZeroImage();
+        }
     }
 }

@@ -17,7 +17,7 @@ namespace Capture.Tests
         public TheImagerTests()
         {
             Directory.CreateDirectory(dir);
-            kept = new object[] { fileField.GetValue(imager), imager.SavePath, imager.JpgQuality, imager.MirrorX, imager.AnnotateScaleBarLength, imager.CurrentCalibrationMode };
+            kept = new object[] { fileField.GetValue(imager), imager.SavePath, imager.JpgQuality, imager.MirrorX, imager.AnnotateScaleBarLength, imager.CurrentCalibrationMode, imager.SaveFile };
             fileField.SetValue(imager, Path.Combine(dir, "configuration.xml"));
         }
 
@@ -29,6 +29,7 @@ namespace Capture.Tests
             imager.MirrorX = (bool)kept[3];
             imager.AnnotateScaleBarLength = (float)kept[4];
             imager.CurrentCalibrationMode = (TheImager.CalibrationModes)kept[5];
+            imager.SaveFile = (string)kept[6];
             Directory.Delete(dir, true);
         }
 
@@ -40,6 +41,7 @@ namespace Capture.Tests
             imager.MirrorX = true;
             imager.AnnotateScaleBarLength = 100.5f;
             imager.CurrentCalibrationMode = TheImager.CalibrationModes.Automatic;
+            imager.SaveFile = null;
             imager.Save();
 
             XmlDocument doc = new XmlDocument();
@@ -60,6 +62,7 @@ namespace Capture.Tests
             Assert.True(imager.MirrorX);
             Assert.Equal(100.5f, imager.AnnotateScaleBarLength);
             Assert.Equal(TheImager.CalibrationModes.Automatic, imager.CurrentCalibrationMode);
+            Assert.Equal("", imager.SaveFile);
         }
 
         [Fact]

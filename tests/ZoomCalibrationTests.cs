@@ -90,6 +90,13 @@ namespace Capture.Tests
                     form =>
                     {
                         dlg = Open(form, 0, 16384, 0, 4);
+                        // A minimum at the maximum is kept one below it, and a maximum at the
+                        // minimum one above it.
+                        AppDriver.Find<NumericUpDown>(dlg, "nudMinZoom").Value = 16384;
+                        Assert.Equal(16383, TheImager.Instance.MinZoom);
+                        AppDriver.Find<NumericUpDown>(dlg, "nudMaxZoom").Value = 16383;
+                        Assert.Equal(16384, TheImager.Instance.MaxZoom);
+                        AppDriver.Find<NumericUpDown>(dlg, "nudMinZoom").Value = 0;
                         Click(dlg, "btnStartStop");
                         return true;
                     },

@@ -69,7 +69,7 @@ namespace ZENNERIO
         public bool Bold
         {
             get { return _Bold; }
-            set {_Bold=value;m_Font = new System.Drawing.Font("Arial", _FontSize, _Bold?(FontStyle.Bold):(FontStyle.Regular));}
+            set {_Bold=value;if (m_Font != null) m_Font.Dispose();m_Font = new System.Drawing.Font("Arial", _FontSize, _Bold?(FontStyle.Bold):(FontStyle.Regular));}
         }
         /// <summary>
         /// Get/Set font size for labels where appropriate
@@ -77,7 +77,7 @@ namespace ZENNERIO
         public int FontSize
         {
             get { return _FontSize; }
-            set {_FontSize=value;m_Font = new System.Drawing.Font("Arial", _FontSize, _Bold?(FontStyle.Bold):(FontStyle.Regular));}
+            set {_FontSize=value;if (m_Font != null) m_Font.Dispose();m_Font = new System.Drawing.Font("Arial", _FontSize, _Bold?(FontStyle.Bold):(FontStyle.Regular));}
         }
 
 
@@ -301,11 +301,11 @@ namespace ZENNERIO
             if (_endpoint.X >= _location.X)
             {
                 // Near-horizontal when |dY|/(|dX|+1) < 0.1; the +1 keeps the ratio finite when dX
-                // is zero. E.g. dX=100, dY=5 gives 0.05, so the text is centred on the midpoint.
+                // is zero. E.g. dX=100, dY=5 gives 0.05, so the text is centred above the midpoint.
                 if ((Math.Abs(dY) / (Math.Abs(dX) + 1)) < 0.1)
                 {
                     X = MidX - (fStringSize.Width / 2);
-                    Y = MidY - thickoffset;
+                    Y = MidY - (thickoffset * 1 + (fStringSize.Height));
                 }
                 else if ((Math.Abs(dX) / (Math.Abs(dY) + 1)) < 0.1)
                 {

@@ -52,6 +52,7 @@ namespace ZENNERIO
 				System.Drawing.Point point = Center();
 				g.DrawString(Label, m_Font, brush, point.X, point.Y);
 			}
+			brush.Dispose();
 		}
 
 		protected void DrawRotatedRect(System.Drawing.Graphics g, System.Drawing.Point TL, System.Drawing.Point TR, System.Drawing.Point BR)
@@ -66,6 +67,7 @@ namespace ZENNERIO
 				TL
 			};
 			g.DrawLines(pen, points);
+			pen.Dispose();
 		}
 
 		public override void DrawHighlight(System.Drawing.Graphics g, int nIndex)

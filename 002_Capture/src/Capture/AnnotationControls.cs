@@ -198,18 +198,20 @@ namespace Capture
                 {
                     return false;
                 }
-                StreamReader sr = new StreamReader(dirpath + "\\RecentText.xml");
-                recentText = (List<string>)x.Deserialize(sr);
-
-                // The list is only replaced after the file deserialises. On any failure the error
-                // is logged and false is returned.
-                listBoxText.Items.Clear();
-                foreach (string txt in recentText)
+                using (StreamReader sr = new StreamReader(dirpath + "\\RecentText.xml"))
                 {
-                    listBoxText.Items.Add(txt);
-                }
+                    recentText = (List<string>)x.Deserialize(sr);
 
-                sr.Close();
+                    // The list is only replaced after the file deserialises. On any failure the
+                    // error is logged and false is returned.
+                    listBoxText.Items.Clear();
+                    foreach (string txt in recentText)
+                    {
+                        listBoxText.Items.Add(txt);
+                    }
+
+                    sr.Close();
+                }
             }
             catch (Exception ex)
             {
@@ -241,9 +243,11 @@ namespace Capture
                     try { Directory.CreateDirectory(dirpath); }
                     catch { return false; }
                 }
-                StreamWriter sw = new StreamWriter(dirpath + "\\RecentText.xml");
-                x.Serialize(sw, recentText);
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(dirpath + "\\RecentText.xml"))
+                {
+                    x.Serialize(sw, recentText);
+                    sw.Close();
+                }
             }
             catch (Exception ex)
             {
@@ -265,6 +269,7 @@ namespace Capture
 
         private void cbSectionEnable_CheckedChanged(object sender, EventArgs e)
         {
+            IsSectionEnabled = ((CheckBox)sender).Checked;
             UpdateSectionGUI();
         }
 
@@ -276,10 +281,9 @@ namespace Capture
             btnSectionReset.Enabled = IsSectionEnabled;
             btnSectionOptions.Enabled = IsSectionEnabled;
 
-            // This overrides the enabled state set above, so Next stays disabled in letters-only
-            // or numbers-only mode even when sections are enabled. Keep it after the
-            // IsSectionEnabled lines.
-            btnNextSection.Enabled = !(Imager.LettersOnly || Imager.NumbersOnly);
+            // Next also stays disabled in letters-only or numbers-only mode even when sections
+            // are enabled.
+            btnNextSection.Enabled = IsSectionEnabled && !(Imager.LettersOnly || Imager.NumbersOnly);
         }
 
         private void btnNextSection_Click(object sender, EventArgs e)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.IO;
 using MathNet.Numerics;
@@ -164,7 +165,8 @@ namespace Capture
             }
 
             path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Allatec";
-            // Stepwise points are stored as "zoom,scale" lines; malformed lines are dropped.
+            // Stepwise points are stored as "zoom,scale" lines in the invariant culture, whose
+            // decimal point is not the separator; malformed lines are dropped.
             path += "\\Calibration.step";
             SourceList.Clear();
             if (File.Exists(path))
@@ -181,7 +183,7 @@ namespace Capture
                             try
                             {
                                 string[] arry = s.Split(',');
-                                PointF p = new PointF(float.Parse(arry[0]), float.Parse(arry[1]));
+                                PointF p = new PointF(float.Parse(arry[0], CultureInfo.InvariantCulture), float.Parse(arry[1], CultureInfo.InvariantCulture));
                                 SourceList.Add(p);
                             }
 
@@ -225,7 +227,7 @@ namespace Capture
                 StreamWriter sw = new StreamWriter(fs);
 
                 for (int idx = 0; idx < SourceList.Count; idx++)
-                    sw.WriteLine(SourceList[idx].X + "," + SourceList[idx].Y);
+                    sw.WriteLine(SourceList[idx].X.ToString(CultureInfo.InvariantCulture) + "," + SourceList[idx].Y.ToString(CultureInfo.InvariantCulture));
 
                 sw.Flush();
                 sw.Close();

@@ -66,18 +66,17 @@ namespace Capture
                     return false;
                 }
                 
-                StreamReader reader = new StreamReader(filename + "\\CameraSetSettings.xml");
                 XmlReaderSettings readerSettings = new XmlReaderSettings();
                 // DTDs are refused and no external resolver is set, so the XML cannot pull in
                 // outside entities.
                 readerSettings.DtdProcessing = DtdProcessing.Prohibit;
                 readerSettings.XmlResolver = null;
                 CameraMasterSettings[] TryGet;
+                using (StreamReader reader = new StreamReader(filename + "\\CameraSetSettings.xml"))
                 using (XmlReader xmlReader = XmlReader.Create(reader, readerSettings))
                 {
                     TryGet = (CameraMasterSettings[])serializer.Deserialize(xmlReader);
                 }
-                reader.Close();
                 for (int i = 0; i < Math.Min(TryGet.Length, _SettingsArray.Length); i++)
                 {
                     _SettingsArray[i] = TryGet[i];
@@ -104,9 +103,11 @@ namespace Capture
                     // absent.
                     Directory.CreateDirectory(filename);
                 }
-                StreamWriter writer = new StreamWriter(filename + "\\CameraSetSettings.xml");
-                serializer.Serialize(writer, _SettingsArray);
-                writer.Close();
+                using (StreamWriter writer = new StreamWriter(filename + "\\CameraSetSettings.xml"))
+                {
+                    serializer.Serialize(writer, _SettingsArray);
+                    writer.Close();
+                }
             }
             catch(Exception e)
             {

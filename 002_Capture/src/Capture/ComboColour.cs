@@ -55,6 +55,7 @@ namespace Capture
             e.Graphics.DrawRectangle(Pens.Black, 4, e.Bounds.Top + 1, 20, 11);
             e.Graphics.FillRectangle(b, 5, e.Bounds.Top + 2, 19, 10);
             e.Graphics.DrawString(CCMI.Name, this.Font, Brushes.Black, 25, e.Bounds.Top);
+            b.Dispose();
             e.DrawFocusRectangle();
 
             this.ComboBox.ResumeLayout();

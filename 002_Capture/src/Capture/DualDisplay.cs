@@ -113,10 +113,17 @@ namespace Capture
 		public void Snap()
 		{
 			// The copy is taken between LockImage and ReleaseImage, and the snapshot is a separate
-			// bitmap from the live one.
+			// bitmap from the live one. The lock is released even when the copy throws.
 			displayPanel1.LockImage();
-			Bitmap img = new Bitmap(displayPanel1.Image);
-			displayPanel1.ReleaseImage();
+			Bitmap img;
+			try
+			{
+				img = new Bitmap(displayPanel1.Image);
+			}
+			finally
+			{
+				displayPanel1.ReleaseImage();
+			}
 
 			InsertImage(img, 2);
 		}
@@ -161,23 +168,23 @@ namespace Capture
 			}
 
 			// The destination's old image is copied before the panel is overwritten, then written
-			// back into the source position, so the two trade places. The destination panel gets
-			// its own copy of the source bitmap.
+			// back into the source position, so the two trade places; an empty destination leaves
+			// the source empty. The destination panel gets its own copy of the source bitmap.
 			Bitmap BmpDst;
 			switch(PosnDst)
 			{
 				case 2:
-					BmpDst = new Bitmap((Bitmap)displayPanel2.Image);
+					BmpDst = displayPanel2.Image == null ? null : new Bitmap((Bitmap)displayPanel2.Image);
 					displayPanel2.Image = new Bitmap(BmpSrc);
 					displayPanel2.Invalidate();
 					break;
 				case 3:
-					BmpDst = new Bitmap((Bitmap)displayPanel3.Image);
+					BmpDst = displayPanel3.Image == null ? null : new Bitmap((Bitmap)displayPanel3.Image);
 					displayPanel3.Image = new Bitmap(BmpSrc);
 					displayPanel3.Invalidate();
 					break;
 				case 4:
-					BmpDst = new Bitmap((Bitmap)displayPanel4.Image);
+					BmpDst = displayPanel4.Image == null ? null : new Bitmap((Bitmap)displayPanel4.Image);
 					displayPanel4.Image = new Bitmap(BmpSrc);
 					displayPanel4.Invalidate();
 					break;
@@ -504,7 +511,10 @@ namespace Capture
 			if (openFileDialog1.ShowDialog() != DialogResult.OK)
 				return;
 
-			Bitmap obj = new Bitmap(openFileDialog1.FileName);
+			// A copy, so the file is not held open.
+			Bitmap obj;
+			using (Bitmap file = new Bitmap(openFileDialog1.FileName))
+				obj = new Bitmap(file);
 			displayPanel2.Image = obj;
 			// A loaded file is fitted to its panel rather than taking the shared zoom.
 			displayPanel2.ZoomToFit();
@@ -525,7 +535,9 @@ namespace Capture
 			if (openFileDialog1.ShowDialog() != DialogResult.OK)
 				return;
 
-			Bitmap obj = new Bitmap(openFileDialog1.FileName);
+			Bitmap obj;
+			using (Bitmap file = new Bitmap(openFileDialog1.FileName))
+				obj = new Bitmap(file);
 			displayPanel3.Image = obj;
 			displayPanel3.ZoomToFit();
 			displayPanel3.Invalidate();
@@ -544,7 +556,9 @@ namespace Capture
 			if (openFileDialog1.ShowDialog() != DialogResult.OK)
 				return;
 
-			Bitmap obj = new Bitmap(openFileDialog1.FileName);
+			Bitmap obj;
+			using (Bitmap file = new Bitmap(openFileDialog1.FileName))
+				obj = new Bitmap(file);
 			displayPanel4.Image = obj;
 			displayPanel4.ZoomToFit();
 			displayPanel4.Invalidate();			
@@ -623,7 +637,7 @@ namespace Capture
 			// 
 			this.openFileDialog1.DefaultExt = "jpg";
 			this.openFileDialog1.FileName = "CytocamSnap";
-			this.openFileDialog1.Filter = "\"JPG Files|*.jpg|Bitmap Files|*.bmp\"";
+			this.openFileDialog1.Filter = "JPG Files|*.jpg|Bitmap Files|*.bmp";
 			this.openFileDialog1.Title = "Load an Image";
 			// 
 			// displayPanel1

@@ -36,9 +36,12 @@ namespace Capture
                     return false;
                 }
 
-                StreamReader Reader = new StreamReader(szFolder + "\\ChannelSettings.xml");
-                CameraChannelSettings[] ChannelSettings = (CameraChannelSettings[])Ser.Deserialize(Reader);
-                Reader.Close();
+                CameraChannelSettings[] ChannelSettings;
+                using (StreamReader Reader = new StreamReader(szFolder + "\\ChannelSettings.xml"))
+                {
+                    ChannelSettings = (CameraChannelSettings[])Ser.Deserialize(Reader);
+                    Reader.Close();
+                }
                 // Only the overlap is copied: a shorter file keeps the defaults in later slots,
                 // and extra entries in the file are ignored.
                 for (int i = 0; i < Math.Min(ChannelSettings.Length, this.ChannelSettings.Length); i++)

@@ -438,9 +438,9 @@ namespace Capture
         {
             var zoom = (int) nudMinZoom.Value;
             // Keeps Min below Max. Setting Value here raises this event again with the corrected
-            // value, and that call stores the corrected zoom.
+            // value, and both calls store the corrected zoom.
             if (zoom >= nudMaxZoom.Value)
-                nudMinZoom.Value = nudMaxZoom.Value - 1;
+                zoom = (int)(nudMinZoom.Value = nudMaxZoom.Value - 1);
             Imager.MinZoom = zoom;
             Imager.Save();
             SetZoom(zoom);
@@ -449,10 +449,10 @@ namespace Capture
         private void nudMaxZoom_ValueChanged(object sender, EventArgs e)
         {
             var zoom = (int) nudMaxZoom.Value;
-            // Keeps Max above Min. The corrected Value raises this event again, and that call
-            // stores the corrected zoom.
+            // Keeps Max above Min. The corrected Value raises this event again, and both calls
+            // store the corrected zoom.
             if (zoom <= nudMinZoom.Value)
-                nudMaxZoom.Value = nudMinZoom.Value + 1;
+                zoom = (int)(nudMaxZoom.Value = nudMinZoom.Value + 1);
             Imager.MaxZoom = zoom;
             Imager.Save();
             SetZoom(zoom);

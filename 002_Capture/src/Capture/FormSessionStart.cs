@@ -222,8 +222,9 @@ namespace Capture
             // background.
             if (e.Index == 0)
             {
-                e.Graphics.DrawRectangle(new Pen(Color.Black), e.Bounds.X + 2, e.Bounds.Y + 1, e.Bounds.Width - 4, e.Bounds.Height - 3);
+                e.Graphics.DrawRectangle(Pens.Black, e.Bounds.X + 2, e.Bounds.Y + 1, e.Bounds.Width - 4, e.Bounds.Height - 3);
             }
+            myBrush.Dispose();
 
             // Draw selection rectangle
             e.DrawFocusRectangle();
@@ -254,6 +255,9 @@ namespace Capture
                 {
                     lbSubSpecialty.Items.Add(sub);
                 }
+                // The earlier speciality's sub-speciality goes, and OK waits for a new one.
+                _buildingSessionInfo.SubSpeciality = null;
+                btnOK.Enabled = false;
                 CheckOk();
             }
             catch
@@ -444,8 +448,8 @@ namespace Capture
         /// <summary> Enable the OK button if all paramenters are okay </summary>
         private void CheckOk()
         {
-            // The button is only ever enabled here. Once enabled, later changes do not turn it
-            // off. An empty session box gives an empty, non-null number, which passes.
+            // The button is enabled only here, and turned off again only by a new speciality. An
+            // empty session box gives an empty, non-null number, which passes.
             if (_buildingSessionInfo.FirstName == null || _buildingSessionInfo.SecondName == null)
             {
                 return;
@@ -466,6 +470,8 @@ namespace Capture
             String path = "C:\\Program Files\\Common Files\\Microsoft Shared\\ink";
             String keyboardProgram = "TabTip.exe";
             String ProgrammToStart = System.IO.Path.Combine(path, keyboardProgram);
+            if (keyboardProc != null)
+                keyboardProc.Dispose();
             keyboardProc = Process.Start(ProgrammToStart);
             // Focus goes back to the session box so keys from the on-screen keyboard land there.
             tbSessionNum.Focus();

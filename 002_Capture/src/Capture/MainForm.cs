@@ -252,13 +252,14 @@ namespace Capture
                 if (!System.IO.Directory.Exists(szPath))
                     return false;
 
-                System.IO.StreamReader reader = new System.IO.StreamReader(szPath + "\\SessionOptions.xml");
+                using (System.IO.StreamReader reader = new System.IO.StreamReader(szPath + "\\SessionOptions.xml"))
+                {
+                    SessionOptions EI = (SessionOptions)serializer.Deserialize(reader);
 
-                SessionOptions EI = (SessionOptions)serializer.Deserialize(reader);
+                    _loadedSessionOptions = EI;
 
-                _loadedSessionOptions = EI;
-
-                reader.Close();
+                    reader.Close();
+                }
             }
             catch (System.Exception ex)
             {
@@ -779,6 +780,9 @@ namespace Capture
             // Init form for saving
             if ((m_FormConfig == null) && (m_CapMngr.NumDevices() > 0))
                 m_FormConfig = new FormConfigCamera(m_CapMngr.Device(0), false);
+            // Without a camera there is nothing to configure.
+            if (m_FormConfig == null)
+                return;
 
             // Show the user camera configuration form
             m_FormConfig.WindowState = FormWindowState.Normal;
@@ -844,6 +848,8 @@ namespace Capture
                 // the label can be placed inside a corner.
                 SizeF s = g.MeasureString(szString, Font1);
                 g.Dispose();
+                Font1.Dispose();
+                brush.Dispose();
 
                 displayPanel.LockImage();
                 int ImageWidth = displayPanel.Image.Width;
@@ -1206,6 +1212,7 @@ namespace Capture
 
             m_ImgAnnotated[0].Copy(bitmap);
             m_ImgAnnotated[1].Copy(bitmap);
+            bitmap.Dispose();
 
             // These are cross-wired as in EnterAnnotationMode, so panel buffer 1 is
             // m_ImgAnnotated[0], the bitmap SaveFile renders into and saves. Both hold the same
@@ -1722,10 +1729,10 @@ namespace Capture
                 m_ImgAnnotated[0].Create(m_ImgDisp[0].Width(), m_ImgDisp[0].Height(), 3);
                 m_ImgAnnotated[1].Create(m_ImgDisp[0].Width(), m_ImgDisp[0].Height(), 3);
 
-                // Both annotated buffers get a copy of m_ImgDisp[0], so the frozen image does not
-                // follow later live frames.
-                m_ImgAnnotated[0].Copy(m_ImgDisp[0]);
-                m_ImgAnnotated[1].Copy(m_ImgDisp[0]);
+                // Both annotated buffers get a copy of the shown live buffer (the back buffer may
+                // still be filling), so the frozen image does not follow later live frames.
+                m_ImgAnnotated[0].Copy(m_ImgDisp[1 - displayPanel.BackBuffer()]);
+                m_ImgAnnotated[1].Copy(m_ImgDisp[1 - displayPanel.BackBuffer()]);
 
                 displayPanel.SetBuffer(1, m_ImgAnnotated[0].m_Bitmap);
                 displayPanel.SetBuffer(0, m_ImgAnnotated[1].m_Bitmap);
@@ -2031,7 +2038,9 @@ namespace Capture
                 // Imager.SavePathBackup.
                 szBackupFilename = Path.Combine(Imager.SavePathBackup, Path.GetFileName(saveFileDialog.FileName));
             }
-            SaveFile(saveFileDialog.FileName, true, szBackupFilename);
+            // A failed save leaves the annotation marked as changed.
+            if (!SaveFile(saveFileDialog.FileName, true, szBackupFilename))
+                return;
             _AnnotationHasChangedSinceLastSave = false;
             _AnnotationSaveIndex++;
         }
@@ -2170,7 +2179,8 @@ namespace Capture
             Point S = new Point(e.Bounds.X + 3, e.Bounds.Y + e.Bounds.Height / 2);
             Point E = new Point(e.Bounds.Width - 3, e.Bounds.Y + e.Bounds.Height / 2);
             // Each entry is drawn as a line as thick as its own width value.
-            e.Graphics.DrawLine(new Pen(Color.Black, nIndex), S, E);
+            using (Pen pen = new Pen(Color.Black, nIndex))
+                e.Graphics.DrawLine(pen, S, E);
             e.DrawFocusRectangle();
         }
 
@@ -2183,9 +2193,11 @@ namespace Capture
             SolidBrush CBR = new SolidBrush((Color)CB.Items[e.Index]);
             e.Graphics.FillRectangle(CBR, e.Bounds.X + 2, e.Bounds.Y + 1, e.Bounds.Width - 4, e.Bounds.Height - 3);
 
+            CBR.Dispose();
+
             // White is item 0, so it gets a black outline to stay visible on the white list.
             if (e.Index == 0)
-                e.Graphics.DrawRectangle(new Pen(Color.Black), e.Bounds.X + 2, e.Bounds.Y + 1, e.Bounds.Width - 4, e.Bounds.Height - 3);
+                e.Graphics.DrawRectangle(Pens.Black, e.Bounds.X + 2, e.Bounds.Y + 1, e.Bounds.Width - 4, e.Bounds.Height - 3);
 
             e.DrawFocusRectangle();
         }

@@ -134,11 +134,14 @@ namespace Capture
 			{
 				// Walks from the last slot to the first so each slot copies its predecessor before
 				// that one is overwritten, and the oldest image drops off. A null predecessor
-				// image or filename leaves the slot's old value in place.
+				// image or filename leaves the slot's old value in place. Each image a copy
+				// replaces is disposed.
 				for (int i = m_PBoxes.Length-1; i > 0; i--)
 				{
 					if (m_PBoxes[i-1].Image != null)
 					{
+                        if (m_PBoxes[i].Image != null)
+                            m_PBoxes[i].Image.Dispose();
                         m_PBoxes[i].Image = new Bitmap(m_PBoxes[i-1].Image);
 					}
                     if ( m_Filenames[i-1] != null )
@@ -147,10 +150,11 @@ namespace Capture
 					}
 				}
                 // Stores a copy of the bitmap, so the caller keeps ownership of NewBmp.
+                if (m_PBoxes[0].Image != null)
+                    m_PBoxes[0].Image.Dispose();
                 m_PBoxes[0].Image = new Bitmap(NewBmp);
-                // A null filename makes String.Copy throw. The empty catch absorbs it after the
-                // image has already been set.
-                m_Filenames[0] = String.Copy(filename);
+                // A null filename is kept as "", as the empty slots have it.
+                m_Filenames[0] = String.Copy(filename ?? "");
 			}
 			catch
 			{
@@ -168,6 +172,10 @@ namespace Capture
                         pb.Image.Dispose();
                         pb.Image = null;
                     }
+                }
+                for (int i = 0; i < m_Filenames.Length; i++)
+                {
+                    m_Filenames[i] = "";
                 }
 			}
 			catch

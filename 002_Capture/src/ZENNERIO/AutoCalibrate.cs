@@ -85,9 +85,7 @@ namespace ZENNERIO
                     DY[y * m_nPitch + x] = Gy;
                     // The magnitude is rounded to the nearest integer, e.g. Gx=30, Gy=40 gives 50.
                     DMAG[y * m_nPitch + x] = (int)(Math.Sqrt(Gx*Gx+Gy*Gy) + 0.5);
-                    // Steps 3 bytes while the neighbour reads use bpp, so the walk matches the
-                    // pixel layout only when bpp is 3.
-                    pCur += 3;
+                    pCur += bpp;
                 }
             }
         }

@@ -371,7 +371,10 @@ namespace ZENNERIO
 
             try
             {
-                GetParameter(m_hCam, ID, ref value);
+                if (GetParameter(m_hCam, ID, ref value) != VXCAPRETCODE.VXCR_OK)
+                {
+                    return false;
+                }
             }
             catch
             {
@@ -387,7 +390,10 @@ namespace ZENNERIO
             }
             try
             {
-                SetParameter(m_hCam, ID, value);
+                if (SetParameter(m_hCam, ID, value) != VXCAPRETCODE.VXCR_OK)
+                {
+                    return false;
+                }
             }
             catch
             {

@@ -170,6 +170,8 @@ namespace ZENNERIO
             //If there are cameras connected, connect to them.
             if (!m_CaptureDevices[0].OpenCamera(m_CameraInfos[nIndex].vxCamInfo.dwCameraID))
             {
+                // The unopened device is dropped, so IsConnected stays false.
+                m_CaptureDevices.Clear();
                 return false;
             }
             else

@@ -127,7 +127,8 @@ namespace ZENNERIO
         /// <summary>
         /// Returns early when the size and format already match, so the existing buffer and Bitmap
         /// stay in place. A new buffer is pinned on each reallocation, and the earlier handle is
-        /// not freed here.
+        /// not freed here: the display may still show the earlier Bitmap until its owner hands it
+        /// the new one.
         /// </summary>
         public bool Create(int Width, int Height, int BytesPerPixel)
         {
@@ -139,6 +140,8 @@ namespace ZENNERIO
 
             m_nBytesPerPixel = BytesPerPixel;
             m_nPitch = Width * m_nBytesPerPixel;
+            m_nWidth = Width;
+            m_nHeight = Height;
 
             while (m_nPitch % 4 != 0) m_nPitch++;
 
@@ -150,8 +153,7 @@ namespace ZENNERIO
 
             //Pointer to the image
             PixelFormat pf = PixelFormat.Format24bppRgb;
-            // One byte per pixel gets a buffer but no Bitmap, and width and height stay unset.
-            // IsSameSize will then not match, so the next Create allocates again.
+            // One byte per pixel gets a buffer but no Bitmap.
             if (BytesPerPixel == 1)
             {
                 pf = PixelFormat.Format8bppIndexed;
@@ -175,8 +177,6 @@ namespace ZENNERIO
             }
             //Create the actual bitmap
             m_Bitmap = new Bitmap(Width, Height, Width * 4, pf, m_pBitmap);
-            m_nWidth = Width;
-            m_nHeight = Height;
             Refresh();
 
             return true;
@@ -334,9 +334,8 @@ namespace ZENNERIO
             int nChannels = 1;
             switch (srcBmpData.PixelFormat)
             {
-                // PixelFormat.Indexed is a flag value, so a specific indexed format such as
-                // Format8bppIndexed falls to the default case and nothing is copied.
-                case PixelFormat.Indexed:
+                // Eight-bit indexed pixels are copied as grey levels.
+                case PixelFormat.Format8bppIndexed:
                     nChannels = 1;
                     break;
                 case PixelFormat.Format24bppRgb:

@@ -149,9 +149,11 @@ namespace Capture.Model
         public void Save()
         {
             // Overwrites any existing file; a null encoding gives UTF-8.
-            var writer = new XmlTextWriter(_configurationFile, null);
-            SaveConfiguration(writer);
-            writer.Close();
+            using (var writer = new XmlTextWriter(_configurationFile, null))
+            {
+                SaveConfiguration(writer);
+                writer.Close();
+            }
         }
 
         /// <summary>
@@ -194,13 +196,15 @@ namespace Capture.Model
                 // A missing file is not an error; all settings keep their defaults.
                 if (File.Exists(_configurationFile))
                 {
-                    var reader = new XmlTextReader(_configurationFile);
-                    // A DOCTYPE makes reading fail with XmlException, which is wrapped below; with
-                    // no resolver no external resource is fetched.
-                    reader.DtdProcessing = DtdProcessing.Prohibit;
-                    reader.XmlResolver = null;
-                    ImportConfiguration(reader);
-                    reader.Close();
+                    using (var reader = new XmlTextReader(_configurationFile))
+                    {
+                        // A DOCTYPE makes reading fail with XmlException, which is wrapped below;
+                        // with no resolver no external resource is fetched.
+                        reader.DtdProcessing = DtdProcessing.Prohibit;
+                        reader.XmlResolver = null;
+                        ImportConfiguration(reader);
+                        reader.Close();
+                    }
                 }
             }
             catch (XmlException ex)

@@ -67,7 +67,7 @@ namespace Capture.Utils
 
                 var value = prop.GetValue(o, null);
                 string data;
-                if (value is string)
+                if (value == null || value is string)
                 {
                     data = (string)value;
                 }
@@ -113,9 +113,10 @@ namespace Capture.Utils
             // A Property node without a Name attribute is skipped silently.
             if (name != null)
             {
-                // Lookup is by exact, case-sensitive name among public properties; an unknown name
-                // or one without the attribute is logged and skipped rather than failing the load.
-                PropertyInfo prop = type.GetProperty(name);
+                // Lookup is by exact, case-sensitive name among the instance properties that
+                // WriteProperties writes, public or not; an unknown name or one without the
+                // attribute is logged and skipped rather than failing the load.
+                PropertyInfo prop = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.NonPublic);
                 if (prop != null && prop.IsDefined(typeof(ImagerProperty), true))
                 {
                     // An unparsable value makes the converter throw; since Load wraps only
