@@ -720,7 +720,7 @@ namespace ZENNERIO
                 return 0;
             }
             dX = Math.Abs(p.X - (int)(_location.X - Radius));
-            dY = Math.Abs(p.Y - (int)(_location.Y));
+            dY = Math.Abs(p.Y - _location.Y);
             if (dX + dY <= _HitTestTol)
             {
                 return 1;
@@ -728,14 +728,14 @@ namespace ZENNERIO
             else
             {
                 dX = Math.Abs(p.X - (int)(_location.X + Radius));
-                dY = Math.Abs(p.Y - (int)(_location.Y));
+                dY = Math.Abs(p.Y - _location.Y);
                 if (dX + dY <= _HitTestTol)
                 {
                     return 2;
                 }
                 else
                 {
-                    dX = Math.Abs(p.X - (int)(_location.X));
+                    dX = Math.Abs(p.X - _location.X);
                     dY = Math.Abs(p.Y - (int)(_location.Y - Radius));
                     if (dX + dY <= _HitTestTol)
                     {
@@ -743,7 +743,7 @@ namespace ZENNERIO
                     }
                     else
                     {
-                        dX = Math.Abs(p.X - (int)(_location.X));
+                        dX = Math.Abs(p.X - _location.X);
                         dY = Math.Abs(p.Y - (int)(_location.Y + Radius));
                         if (dX + dY <= _HitTestTol)
                         {
@@ -916,13 +916,13 @@ namespace ZENNERIO
                 // origin, so for left corners the margin and overhang are added back.
                 case PLACEMENT.TopLeft:
                     _location.X = (int)(_ImageSize.X * 0.02) + dx + AdjustX;
-                    _location.Y = (int)(_ImageSize.Y * 0.02) + (int)(dx);
+                    _location.Y = (int)(_ImageSize.Y * 0.02) + dx;
                     break;
                 case PLACEMENT.TopRight:
                     // For right corners the whole box width is subtracted from 98% of the width,
                     // and the left margin is then added back to get the bar origin.
                     _location.X = (int)(_ImageSize.X * 0.98 - _size.Width) + dx + AdjustX;
-                    _location.Y = (int)(_ImageSize.Y * 0.02) + (int)(dx);
+                    _location.Y = (int)(_ImageSize.Y * 0.02) + dx;
                     break;
                 case PLACEMENT.BottomLeft:
                     _location.X = (int)(_ImageSize.X * 0.02) + dx + AdjustX;

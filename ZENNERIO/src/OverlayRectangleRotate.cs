@@ -34,9 +34,9 @@ namespace ZENNERIO
 		{
 			// The fourth corner is _endpoint minus the top-edge vector; with corners (8,8),
 			// (12,8), (12,12) this gives (8,12).
-			int val = this._rotpoint.X - base._location.X;
-			int val2 = this._rotpoint.Y - base._location.Y;
-			return new System.Drawing.Point(this._endpoint.X - val, this._endpoint.Y - val2);
+			int dx = this._rotpoint.X - base._location.X;
+			int dy = this._rotpoint.Y - base._location.Y;
+			return new System.Drawing.Point(this._endpoint.X - dx, this._endpoint.Y - dy);
 		}
 
 		public override void Draw(System.Drawing.Graphics g)
@@ -47,10 +47,10 @@ namespace ZENNERIO
 			{
 				if (m_Font == null)
 				{
-					m_Font = new System.Drawing.Font("Arial", (float)_FontSize, _Bold ? System.Drawing.FontStyle.Bold : System.Drawing.FontStyle.Regular);
+					m_Font = new System.Drawing.Font("Arial", _FontSize, _Bold ? System.Drawing.FontStyle.Bold : System.Drawing.FontStyle.Regular);
 				}
-				System.Drawing.Point point = Center();
-				g.DrawString(Label, m_Font, brush, point.X, point.Y);
+				System.Drawing.Point center = Center();
+				g.DrawString(Label, m_Font, brush, center.X, center.Y);
 			}
 			brush.Dispose();
 		}
@@ -96,24 +96,24 @@ namespace ZENNERIO
 		/// </summary>
 		public override int HitTest(System.Drawing.Point p)
 		{
-			int num = System.Math.Abs(p.X - this._endpoint.X);
-			if (num + System.Math.Abs(p.Y - this._endpoint.Y) <= base._HitTestTol)
+			int dxEnd = System.Math.Abs(p.X - this._endpoint.X);
+			if (dxEnd + System.Math.Abs(p.Y - this._endpoint.Y) <= base._HitTestTol)
 			{
 				return 1;
 			}
-			int num2 = System.Math.Abs(p.X - base._location.X);
-			if (num2 + System.Math.Abs(p.Y - base._location.Y) <= base._HitTestTol)
+			int dxStart = System.Math.Abs(p.X - base._location.X);
+			if (dxStart + System.Math.Abs(p.Y - base._location.Y) <= base._HitTestTol)
 			{
 				return 0;
 			}
-			System.Drawing.Point point = Center();
-			int num3 = System.Math.Abs(p.X - point.X);
-			if (num3 + System.Math.Abs(p.Y - point.Y) <= base._HitTestTol)
+			System.Drawing.Point center = Center();
+			int dxCenter = System.Math.Abs(p.X - center.X);
+			if (dxCenter + System.Math.Abs(p.Y - center.Y) <= base._HitTestTol)
 			{
 				return 2;
 			}
-			int num4 = System.Math.Abs(p.X - this._rotpoint.X);
-			if (num4 + System.Math.Abs(p.Y - this._rotpoint.Y) <= base._HitTestTol)
+			int dxRot = System.Math.Abs(p.X - this._rotpoint.X);
+			if (dxRot + System.Math.Abs(p.Y - this._rotpoint.Y) <= base._HitTestTol)
 			{
 				return 3;
 			}
@@ -132,16 +132,16 @@ namespace ZENNERIO
 			}
 			if (p == 0)
 			{
-				System.Drawing.Point point = default(System.Drawing.Point);
+				System.Drawing.Point offset = default(System.Drawing.Point);
 				// Moving the start corner translates the whole shape by the same offset, keeping
 				// size and angle.
-				point.X = Pos.X - base._location.X;
-				point.Y = Pos.Y - base._location.Y;
+				offset.X = Pos.X - base._location.X;
+				offset.Y = Pos.Y - base._location.Y;
 				base._location = Pos;
-				this._endpoint.X += point.X;
-				this._endpoint.Y += point.Y;
-				this._rotpoint.X += point.X;
-				this._rotpoint.Y += point.Y;
+				this._endpoint.X += offset.X;
+				this._endpoint.Y += offset.Y;
+				this._rotpoint.X += offset.X;
+				this._rotpoint.Y += offset.Y;
 			}
 			if (p == 1)
 			{
@@ -152,23 +152,23 @@ namespace ZENNERIO
 			}
 			if (p == 2)
 			{
-				System.Drawing.Point point = default(System.Drawing.Point);
-				point.X = Pos.X - Center().X;
-				point.Y = Pos.Y - Center().Y;
-				base._location.X += point.X;
-				base._location.Y += point.Y;
-				this._endpoint.X += point.X;
-				this._endpoint.Y += point.Y;
-				this._rotpoint.X += point.X;
-				this._rotpoint.Y += point.Y;
+				System.Drawing.Point offset = default(System.Drawing.Point);
+				offset.X = Pos.X - Center().X;
+				offset.Y = Pos.Y - Center().Y;
+				base._location.X += offset.X;
+				base._location.Y += offset.Y;
+				this._endpoint.X += offset.X;
+				this._endpoint.Y += offset.Y;
+				this._rotpoint.X += offset.X;
+				this._rotpoint.Y += offset.Y;
 			}
 			if (p == 3)
 			{
 				// Rotation pivots on _location, turning the other two stored corners by the angle
 				// from _rotpoint to the pointer.
-				double val = AngleBetweenLines(base._location, Pos, this._rotpoint);
-				this._rotpoint = RotatePoint(base._location, this._rotpoint, val);
-				this._endpoint = RotatePoint(base._location, this._endpoint, val);
+				double angle = AngleBetweenLines(base._location, Pos, this._rotpoint);
+				this._rotpoint = RotatePoint(base._location, this._rotpoint, angle);
+				this._endpoint = RotatePoint(base._location, this._endpoint, angle);
 				System.Console.WriteLine(" ");
 			}
 			// _size is the axis-aligned extent between the start and end corners, not the rotated
@@ -179,71 +179,70 @@ namespace ZENNERIO
 
 		private double AngleBetweenLinesDot(System.Drawing.Point A, System.Drawing.Point B, System.Drawing.Point C)
 		{
-			System.Drawing.Point size = new System.Drawing.Point(B.X - A.X, B.Y - A.Y);
-			System.Drawing.Point size2 = new System.Drawing.Point(C.X - A.X, C.Y - A.Y);
-			double num = System.Math.Sqrt(size.X * size.X + size.Y * size.Y);
-			double num2 = System.Math.Sqrt(size2.X * size2.X + size2.Y * size2.Y);
-			if (System.Math.Abs(num) < 1.0 || System.Math.Abs(num2) < 1.0)
+			System.Drawing.Point ab = new System.Drawing.Point(B.X - A.X, B.Y - A.Y);
+			System.Drawing.Point ac = new System.Drawing.Point(C.X - A.X, C.Y - A.Y);
+			double lengthAB = System.Math.Sqrt(ab.X * ab.X + ab.Y * ab.Y);
+			double lengthAC = System.Math.Sqrt(ac.X * ac.X + ac.Y * ac.Y);
+			if (System.Math.Abs(lengthAB) < 1.0 || System.Math.Abs(lengthAC) < 1.0)
 			{
 				return 0.0;
 			}
-			return System.Math.Acos((float)(size.X * size2.X + size.Y * size2.Y) / (num * num2));
+			return System.Math.Acos((float)(ab.X * ac.X + ab.Y * ac.Y) / (lengthAB * lengthAC));
 		}
 
 		private double AngleBetweenLines(System.Drawing.Point A, System.Drawing.Point B, System.Drawing.Point C)
 		{
-			System.Drawing.Point size = new System.Drawing.Point(B.X - A.X, B.Y - A.Y);
-			System.Drawing.Point size2 = new System.Drawing.Point(C.X - A.X, C.Y - A.Y);
+			System.Drawing.Point ab = new System.Drawing.Point(B.X - A.X, B.Y - A.Y);
+			System.Drawing.Point ac = new System.Drawing.Point(C.X - A.X, C.Y - A.Y);
 			// Vectors shorter than one pixel give no direction, so no rotation is applied.
-			if (System.Math.Abs(size.X) < 1 && System.Math.Abs(size.Y) < 1)
+			if (System.Math.Abs(ab.X) < 1 && System.Math.Abs(ab.Y) < 1)
 			{
 				return 0.0;
 			}
-			if (System.Math.Abs(size2.X) < 1 && System.Math.Abs(size2.Y) < 1)
+			if (System.Math.Abs(ac.X) < 1 && System.Math.Abs(ac.Y) < 1)
 			{
 				return 0.0;
 			}
-			double num = 0.0;
-			num = System.Math.Atan2(size2.Y, size2.X) - System.Math.Atan2(size.Y, size.X);
-			if (num == double.NaN)
+			double angle = System.Math.Atan2(ac.Y, ac.X) - System.Math.Atan2(ab.Y, ab.X);
+			if (angle == double.NaN)
 			{
 				return 0.0;
 			}
 			// Angles below about 2 degrees are ignored, so small pointer jitter does not rotate
 			// the shape.
-			if (System.Math.Abs(num) < 0.034906585039886591)
+			if (System.Math.Abs(angle) < 0.034906585039886591)
 			{
 				return 0.0;
 			}
-			return num;
+			return angle;
 		}
 
 		private static System.Drawing.Point RotatePoint(System.Drawing.Point Pivot, System.Drawing.Point A, double angle)
 		{
-			System.Drawing.Point size = new System.Drawing.Point(A.X - Pivot.X, A.Y - Pivot.Y);
-			if (size.X == 0 && size.Y == 0)
+			System.Drawing.Point offset = new System.Drawing.Point(A.X - Pivot.X, A.Y - Pivot.Y);
+			if (offset.X == 0 && offset.Y == 0)
 			{
 				return new System.Drawing.Point(A.X, A.Y);
 			}
 			// With screen Y pointing down this turns the point by the negated angle relative to
 			// the standard formula, matching Atan2 taken in screen coordinates.
-			double num = (double)Pivot.X + (double)size.X * System.Math.Cos(angle) + (double)size.Y * System.Math.Sin(angle);
-			double num2 = (double)Pivot.Y - (double)size.X * System.Math.Sin(angle) + (double)size.Y * System.Math.Cos(angle);
-			return new System.Drawing.Point((int)System.Math.Round(num), (int)System.Math.Round(num2));
+			double x = Pivot.X + offset.X * System.Math.Cos(angle) + offset.Y * System.Math.Sin(angle);
+			double y = Pivot.Y - offset.X * System.Math.Sin(angle) + offset.Y * System.Math.Cos(angle);
+			return new System.Drawing.Point((int)System.Math.Round(x), (int)System.Math.Round(y));
 		}
 
 		private static System.Drawing.Point ClosestPointToSegment(System.Drawing.Point P, System.Drawing.Point A, System.Drawing.Point B)
 		{
-			System.Drawing.Point size = new System.Drawing.Point(P.X - A.X, P.Y - A.Y);
-			System.Drawing.Point size2 = new System.Drawing.Point(B.X - A.X, B.Y - A.Y);
-			float num = (float)(size2.X * size2.X + size2.Y * size2.Y);
+			System.Drawing.Point ap = new System.Drawing.Point(P.X - A.X, P.Y - A.Y);
+			System.Drawing.Point ab = new System.Drawing.Point(B.X - A.X, B.Y - A.Y);
+			float lengthSquared = (float)(ab.X * ab.X + ab.Y * ab.Y);
 			// A zero-length segment has no direction, so the segment start is returned.
-			if (System.Math.Abs(num) < 1f)
+			if (System.Math.Abs(lengthSquared) < 1f)
 			{
 				return new System.Drawing.Point(A.X, A.Y);
 			}
-			float num2 = (float)((size.X * size2.X + size.Y * size2.Y) / (double)num);
-			System.Drawing.Point result = new System.Drawing.Point((int)System.Math.Round((double)A.X + (double)size2.X * (double)num2), (int)System.Math.Round((double)A.Y + (double)size2.Y * (double)num2));
+			float t = (float)((ap.X * ab.X + ap.Y * ab.Y) / (double)lengthSquared);
+			System.Drawing.Point result = new System.Drawing.Point((int)System.Math.Round(A.X + ab.X * (double)t), (int)System.Math.Round(A.Y + ab.Y * (double)t));
 			// Results within 2 pixels are snapped to A's Y and P's X to absorb rounding drift.
 			if (System.Math.Abs(result.Y - A.Y) <= 2)
 			{
