@@ -59,22 +59,22 @@ namespace ZENNERIO
             int w = Img.Width();
             int pitch = Img.Pitch();
             int bpp = Img.BytePerPix();
-            int SaveStart = 2;
-            int SaveEnd = h - 2;
-            int SaveXStart = 2;
-            int SaveXEnd = w - 2;
+            int SafeStart = 2;
+            int SafeEnd = h - 2;
+            int SafeXStart = 2;
+            int SafeXEnd = w - 2;
 
             int x, y;
             byte* pCur;
 
             int Gx, Gy;
 
-            for (y = SaveStart; y < SaveEnd; y++)
+            for (y = SafeStart; y < SafeEnd; y++)
             {
                 // The +1 offset reads the middle byte of each pixel, so only one colour channel
                 // feeds the gradient.
-                pCur = Img.GetDataPtr(SaveXStart,y) +1;
-                for (x = SaveXStart; x < SaveXEnd; x++)
+                pCur = Img.GetDataPtr(SafeXStart,y) +1;
+                for (x = SafeXStart; x < SafeXEnd; x++)
                 {
                     // Gx is the sum of the two left neighbours minus the two right ones, so it is
                     // positive when the image gets darker to the right. Gy compares the rows above
@@ -170,8 +170,8 @@ namespace ZENNERIO
                     {
                         // The offset is the unit gradient scaled to R, e.g. R=40, DX=30, DY=40,
                         // grad=50 gives an offset of (24, 32).
-                        int dx = (int)(R * (double)DX[y * m_nPitch + x]) / grad;
-                        int dy = (int)(R * (double)DY[y * m_nPitch + x]) / grad;
+                        int dx = (int)(R * DX[y * m_nPitch + x]) / grad;
+                        int dy = (int)(R * DY[y * m_nPitch + x]) / grad;
 
                         // Dividing by IterStep maps the vote into the reduced grid, so coordinates
                         // are scaled back up when the best circle is stored.
@@ -226,8 +226,8 @@ namespace ZENNERIO
                     if (grad > m_nGradThresh)
                     {
 
-                        int dx = (int)(R * (double)DX[y * m_nPitch + x]) / grad;
-                        int dy = (int)(R * (double)DY[y * m_nPitch + x]) / grad;
+                        int dx = (int)(R * DX[y * m_nPitch + x]) / grad;
+                        int dy = (int)(R * DY[y * m_nPitch + x]) / grad;
 
 
                         MaxX = dx + x;

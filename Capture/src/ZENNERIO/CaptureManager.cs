@@ -260,8 +260,7 @@ namespace ZENNERIO
 
         private bool CheckForCamerasType(List<CaptureDevice.CameraInfo> CameraInfos, ref CaptureDevice CD)
         {
-            CaptureDevice.CameraInfo CamInfo;
-            CamInfo = new CaptureDevice.CameraInfo();
+            CaptureDevice.CameraInfo CamInfo = new CaptureDevice.CameraInfo();
             // Zero or a negative count adds nothing. Cameras whose info query fails are skipped,
             // so list indices need not match driver indices.
             int NumCams = CD.GetNumCams();

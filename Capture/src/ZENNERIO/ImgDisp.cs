@@ -215,7 +215,7 @@ namespace ZENNERIO
                 return;
             }
 
-            _HistStretch(GMin, GMax, mStruct.CapImg.pYData, (int)mStruct.CapImg.nWidth, (int)mStruct.CapImg.nPitch, (int)mStruct.CapImg.nHeight, 1);
+            _HistStretch(GMin, GMax, mStruct.CapImg.pYData, mStruct.CapImg.nWidth, mStruct.CapImg.nPitch, mStruct.CapImg.nHeight, 1);
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace ZENNERIO
                 return;
             }
 
-            _ConvertToGrey(mStruct.CapImg.pYData, (int)mStruct.CapImg.nWidth, (int)mStruct.CapImg.nPitch, (int)mStruct.CapImg.nHeight, (int)mStruct.CapImg.nChannels);
+            _ConvertToGrey(mStruct.CapImg.pYData, mStruct.CapImg.nWidth, mStruct.CapImg.nPitch, mStruct.CapImg.nHeight, mStruct.CapImg.nChannels);
         }
 
         public void HistStretch(int GMin, int GMax)
@@ -251,7 +251,7 @@ namespace ZENNERIO
         // Use FlipX and FlipY if necessary to do rotations and flips together with the copy.
         public unsafe void Copy(ref CaptureDevice.CBDATA mStruct, bool FlipX, bool FlipY)
         {
-            if (IsSameSize((int)mStruct.CapImg.nWidth, (int)mStruct.CapImg.nHeight) == false)
+            if (IsSameSize(mStruct.CapImg.nWidth, mStruct.CapImg.nHeight) == false)
             {
                 // if were not the same then we cant do the copy 
                 return;
@@ -267,7 +267,7 @@ namespace ZENNERIO
 
             try
             {
-                CopyData(pSrc, pRes, m_nWidth, m_nHeight, (int)mStruct.CapImg.nPitch, m_nPitch, (int)mStruct.CapImg.nChannels, (int)m_nBytesPerPixel, FlipX, FlipY);
+                CopyData(pSrc, pRes, m_nWidth, m_nHeight, mStruct.CapImg.nPitch, m_nPitch, mStruct.CapImg.nChannels, m_nBytesPerPixel, FlipX, FlipY);
                 Refresh();
             }
             catch
@@ -373,7 +373,7 @@ namespace ZENNERIO
         /// </summary>
         public unsafe void CopyColorise(ref CaptureDevice.CBDATA mStruct, bool FlipX, bool FlipY, int DestChannel)
         {
-            if (IsSameSize((int)mStruct.CapImg.nWidth, (int)mStruct.CapImg.nHeight) == false)
+            if (IsSameSize(mStruct.CapImg.nWidth, mStruct.CapImg.nHeight) == false)
             {
                 // if were not the same then we cant do the copy 
                 return;
@@ -391,7 +391,7 @@ namespace ZENNERIO
             {
                 // This plain copy is outside the try block, so exceptions from it reach the
                 // caller, unlike the channel copy below.
-                CopyData(pSrc, pRes, m_nWidth, m_nHeight, (int)mStruct.CapImg.nPitch, m_nPitch, (int)mStruct.CapImg.nChannels, (int)m_nBytesPerPixel, FlipX, FlipY);
+                CopyData(pSrc, pRes, m_nWidth, m_nHeight, mStruct.CapImg.nPitch, m_nPitch, mStruct.CapImg.nChannels, m_nBytesPerPixel, FlipX, FlipY);
                 Refresh();
                 return;
             }
@@ -399,7 +399,7 @@ namespace ZENNERIO
 
             try
             {
-                CopyDataColorise(pSrc, pRes, m_nWidth, m_nHeight, (int)mStruct.CapImg.nPitch, m_nPitch, (int)mStruct.CapImg.nChannels, (int)m_nBytesPerPixel, FlipX, FlipY, DestChannel);
+                CopyDataColorise(pSrc, pRes, m_nWidth, m_nHeight, mStruct.CapImg.nPitch, m_nPitch, mStruct.CapImg.nChannels, m_nBytesPerPixel, FlipX, FlipY, DestChannel);
                 Refresh();
             }
             catch
@@ -415,7 +415,7 @@ namespace ZENNERIO
         /// </summary>
         public unsafe void AddColorise(ref CaptureDevice.CBDATA mStruct, bool FlipX, bool FlipY, int DestChannel)
         {
-            if (IsSameSize((int)mStruct.CapImg.nWidth, (int)mStruct.CapImg.nHeight) == false)
+            if (IsSameSize(mStruct.CapImg.nWidth, mStruct.CapImg.nHeight) == false)
             {
                 // if were not the same then we cant do the copy 
                 return;
@@ -431,7 +431,7 @@ namespace ZENNERIO
 
             if (DestChannel < 0)
             {
-                CopyData(pSrc, pRes, m_nWidth, m_nHeight, (int)mStruct.CapImg.nPitch, m_nPitch, (int)mStruct.CapImg.nChannels, (int)m_nBytesPerPixel, FlipX, FlipY);
+                CopyData(pSrc, pRes, m_nWidth, m_nHeight, mStruct.CapImg.nPitch, m_nPitch, mStruct.CapImg.nChannels, m_nBytesPerPixel, FlipX, FlipY);
                 Refresh();
                 return;
             }
@@ -439,7 +439,7 @@ namespace ZENNERIO
 
             try
             {
-                AddDataColorise(pSrc, pRes, m_nWidth, m_nHeight, (int)mStruct.CapImg.nPitch, m_nPitch, (int)mStruct.CapImg.nChannels, (int)m_nBytesPerPixel, FlipX, FlipY, DestChannel);
+                AddDataColorise(pSrc, pRes, m_nWidth, m_nHeight, mStruct.CapImg.nPitch, m_nPitch, mStruct.CapImg.nChannels, m_nBytesPerPixel, FlipX, FlipY, DestChannel);
                 Refresh();
             }
             catch
