@@ -41,7 +41,7 @@ namespace Capture
 
         public float GetScale(int zoomLevel)
         {
-            float result = 1; ;
+            float result = 1;
             // A zoom level of -1 selects the fixed scale instead of the table.
             if (zoomLevel == -1)
             {
@@ -117,9 +117,9 @@ namespace Capture
             }
         }
 
-        internal void SetFixedScale(float scale)
+        internal void SetFixedScale(float fixedScale)
         {
-            _fixedScale = scale;
+            _fixedScale = fixedScale;
         }
 
         internal void Load()
@@ -147,9 +147,9 @@ namespace Capture
                         {
                             try
                             {
-                                float lf = float.Parse(s);
+                                float scaleValue = float.Parse(s);
 
-                                scale[index] = lf;
+                                scale[index] = scaleValue;
                                 index++;
                             }
 
@@ -182,8 +182,8 @@ namespace Capture
                         {
                             try
                             {
-                                string[] arry = s.Split(',');
-                                PointF p = new PointF(float.Parse(arry[0], CultureInfo.InvariantCulture), float.Parse(arry[1], CultureInfo.InvariantCulture));
+                                string[] parts = s.Split(',');
+                                PointF p = new PointF(float.Parse(parts[0], CultureInfo.InvariantCulture), float.Parse(parts[1], CultureInfo.InvariantCulture));
                                 SourceList.Add(p);
                             }
 
@@ -257,8 +257,7 @@ namespace Capture
             // calc rest of values
             for (int index = 0; index < scale.Length; index++)
             {
-                double value = Evaluate(coeff, index);
-                scale[index] = (float)value;
+                scale[index] = (float)Evaluate(coeff, index);
             }
         }
 

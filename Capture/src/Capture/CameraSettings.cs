@@ -53,15 +53,15 @@ namespace Capture
 
         public bool LoadSettings()
         {
-            string filename = "";
+            string folder = "";
             try
             {
                 // Any failure, including a missing file, leaves the defaults in place and returns
                 // false.
                 XmlSerializer serializer = new XmlSerializer(_SettingsArray.GetType());
 
-                filename = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Allatec";
-                if(!Directory.Exists(filename)) 
+                folder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Allatec";
+                if(!Directory.Exists(folder)) 
                 { 
                     return false;
                 }
@@ -71,15 +71,15 @@ namespace Capture
                 // outside entities.
                 readerSettings.DtdProcessing = DtdProcessing.Prohibit;
                 readerSettings.XmlResolver = null;
-                CameraMasterSettings[] TryGet;
-                using (StreamReader reader = new StreamReader(filename + "\\CameraSetSettings.xml"))
+                CameraMasterSettings[] loadedSettings;
+                using (StreamReader reader = new StreamReader(folder + "\\CameraSetSettings.xml"))
                 using (XmlReader xmlReader = XmlReader.Create(reader, readerSettings))
                 {
-                    TryGet = (CameraMasterSettings[])serializer.Deserialize(xmlReader);
+                    loadedSettings = (CameraMasterSettings[])serializer.Deserialize(xmlReader);
                 }
-                for (int i = 0; i < Math.Min(TryGet.Length, _SettingsArray.Length); i++)
+                for (int i = 0; i < Math.Min(loadedSettings.Length, _SettingsArray.Length); i++)
                 {
-                    _SettingsArray[i] = TryGet[i];
+                    _SettingsArray[i] = loadedSettings[i];
                 }
             }
             catch
@@ -96,14 +96,14 @@ namespace Capture
             {
                 XmlSerializer serializer = new XmlSerializer(_SettingsArray.GetType());
 
-                string filename = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Allatec";
-                if(!Directory.Exists(filename))
+                string folder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Allatec";
+                if(!Directory.Exists(folder))
                 {
                     // The folder is created here, whereas LoadSettings returns false when it is
                     // absent.
-                    Directory.CreateDirectory(filename);
+                    Directory.CreateDirectory(folder);
                 }
-                using (StreamWriter writer = new StreamWriter(filename + "\\CameraSetSettings.xml"))
+                using (StreamWriter writer = new StreamWriter(folder + "\\CameraSetSettings.xml"))
                 {
                     serializer.Serialize(writer, _SettingsArray);
                     writer.Close();

@@ -38,7 +38,7 @@ namespace Capture
 
         public static void SaveJPG(string szFilename, Bitmap BMP)
         {
-            ImageCodecInfo jgpEncoder = GetEncoder(ImageFormat.Jpeg);
+            ImageCodecInfo jpgEncoder = GetEncoder(ImageFormat.Jpeg);
             System.Drawing.Imaging.Encoder myEncoder = System.Drawing.Imaging.Encoder.Quality;
             EncoderParameters myEncoderParameters = new EncoderParameters(1);
             EncoderParameter myEncoderParameter = new EncoderParameter(myEncoder, (long)Imager.JpgQuality);
@@ -47,7 +47,7 @@ namespace Capture
             myEncoderParameters.Param[0] = myEncoderParameter;
             // Quality is passed as a long encoder parameter; GetEncoder returns null when no
             // matching codec is found.
-            BMP.Save(szFilename, jgpEncoder, myEncoderParameters);
+            BMP.Save(szFilename, jpgEncoder, myEncoderParameters);
         }
         public static bool VerifySavePath(string szFile)
         {
@@ -88,7 +88,7 @@ namespace Capture
         public static string FormSaveString(SessionInfo info, bool BackupSaveString)
         {
             string szDirectory;
-            string szSaveDir;
+            string szFilename;
             string szExtension;
 
 
@@ -111,10 +111,10 @@ namespace Capture
 
             // The primary and the backup name of one image share its number: the number advances
             // after the last name built for the image, the backup's when the backup folder is on.
-            szSaveDir = szDirectory + info.SessionNumber;
+            szFilename = szDirectory + info.SessionNumber;
             {
                 // D3 pads to at least three digits: 7 becomes "007", while 1234 stays "1234".
-                szSaveDir = szSaveDir + "_" + Imager.FileSeqNumber.ToString("D3");
+                szFilename = szFilename + "_" + Imager.FileSeqNumber.ToString("D3");
                 if (BackupSaveString || !Imager.EnableBackupPath)
                 {
                     Imager.FileSeqNumber++;
@@ -122,13 +122,13 @@ namespace Capture
             }
 
 
-            szSaveDir = szSaveDir + "_" + info.Date;
-            szSaveDir = szSaveDir + "_" + info.FirstName + "_" + info.SecondName;
-            szSaveDir = szSaveDir + "_" + info.Speciality;
-            szSaveDir = szSaveDir + "_" + info.SubSpeciality;
+            szFilename = szFilename + "_" + info.Date;
+            szFilename = szFilename + "_" + info.FirstName + "_" + info.SecondName;
+            szFilename = szFilename + "_" + info.Speciality;
+            szFilename = szFilename + "_" + info.SubSpeciality;
 
-            szSaveDir = szSaveDir + ".jpg";
-            return szSaveDir;
+            szFilename = szFilename + ".jpg";
+            return szFilename;
         }
         public static string CreateSessionDirectory(SessionInfo Info)
         {

@@ -36,17 +36,17 @@ namespace Capture
                     return false;
                 }
 
-                CameraChannelSettings[] ChannelSettings;
+                CameraChannelSettings[] loadedSettings;
                 using (StreamReader Reader = new StreamReader(szFolder + "\\ChannelSettings.xml"))
                 {
-                    ChannelSettings = (CameraChannelSettings[])Ser.Deserialize(Reader);
+                    loadedSettings = (CameraChannelSettings[])Ser.Deserialize(Reader);
                     Reader.Close();
                 }
                 // Only the overlap is copied: a shorter file keeps the defaults in later slots,
                 // and extra entries in the file are ignored.
-                for (int i = 0; i < Math.Min(ChannelSettings.Length, this.ChannelSettings.Length); i++)
+                for (int i = 0; i < Math.Min(loadedSettings.Length, this.ChannelSettings.Length); i++)
                 {
-                    this.ChannelSettings[i] = ChannelSettings[i];
+                    this.ChannelSettings[i] = loadedSettings[i];
                 }
 
             }

@@ -135,12 +135,12 @@ namespace Capture.Model
         {
             // CommonApplicationData is shared by all users on the machine; CreateDirectory also
             // creates missing parent folders.
-            var remoteFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Allatec"; // set the run time configuration folder for the application
-            if (!Directory.Exists(remoteFolder))    // create the run time configuration folder if it does not exist
+            var configurationFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Allatec"; // set the run time configuration folder for the application
+            if (!Directory.Exists(configurationFolder))    // create the run time configuration folder if it does not exist
             {
-                Directory.CreateDirectory(remoteFolder);
+                Directory.CreateDirectory(configurationFolder);
             }
-            _configurationFile = remoteFolder + @"\configuration.xml";  // the name of the run time configuration file
+            _configurationFile = configurationFolder + @"\configuration.xml";  // the name of the run time configuration file
         }
 
         /// <summary>

@@ -126,7 +126,7 @@ namespace Capture.Utils
                 }
                 else
                 {
-                    Trace.WriteLine(string.Format("WARNING: Property {0} does not have [DvrProperty] attribute set", name));
+                    Trace.WriteLine(string.Format("WARNING: Property {0} does not have [ImagerProperty] attribute set", name));
                 }
             }
         }
