@@ -16,22 +16,22 @@ namespace Capture
 
             // The item is a struct, so each Add stores a copy and the same variable can be reused
             // for the next entry.
-            ComboChannelItem c = new ComboChannelItem();
-            c.C = Color.White;
-            c.Name = "Disabled";
-            this.Items.Add(c);
-            c.C = Color.Red;
-            c.Name = "Red Channel";
-            this.Items.Add(c);
-            c.C = Color.Green;
-            c.Name = "Green Channel";
-            this.Items.Add(c);
-            c.C = Color.Blue;
-            c.Name = "Blue Channel";
-            this.Items.Add(c);
-            c.C = Color.LightGray;
-            c.Name = "BrightField";
-            this.Items.Add(c);
+            ComboChannelItem item = new ComboChannelItem();
+            item.C = Color.White;
+            item.Name = "Disabled";
+            this.Items.Add(item);
+            item.C = Color.Red;
+            item.Name = "Red Channel";
+            this.Items.Add(item);
+            item.C = Color.Green;
+            item.Name = "Green Channel";
+            this.Items.Add(item);
+            item.C = Color.Blue;
+            item.Name = "Blue Channel";
+            this.Items.Add(item);
+            item.C = Color.LightGray;
+            item.Name = "BrightField";
+            this.Items.Add(item);
         }
 
         public struct ComboChannelItem
@@ -47,15 +47,15 @@ namespace Capture
 
             this.ComboBox.SuspendLayout();
 
-            ComboChannelItem CCMI = (ComboChannelItem)(this.Items[e.Index]);
+            ComboChannelItem item = (ComboChannelItem)(this.Items[e.Index]);
 
-            Brush b = new SolidBrush(CCMI.C);
+            Brush brush = new SolidBrush(item.C);
 
             // Draws a colour swatch at fixed pixel offsets, with the name to its right.
             e.Graphics.DrawRectangle(Pens.Black, 4, e.Bounds.Top + 1, 20, 11);
-            e.Graphics.FillRectangle(b, 5, e.Bounds.Top + 2, 19, 10);
-            e.Graphics.DrawString(CCMI.Name, this.Font, Brushes.Black, 25, e.Bounds.Top);
-            b.Dispose();
+            e.Graphics.FillRectangle(brush, 5, e.Bounds.Top + 2, 19, 10);
+            e.Graphics.DrawString(item.Name, this.Font, Brushes.Black, 25, e.Bounds.Top);
+            brush.Dispose();
             e.DrawFocusRectangle();
 
             this.ComboBox.ResumeLayout();

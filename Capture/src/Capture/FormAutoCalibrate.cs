@@ -146,7 +146,7 @@ namespace Capture
                 var lastValue = 0f;
                 var checkAgain = true;
                 var retries = 0;
-                var timeout = false;
+                var done = false;
                 float currentValue;
                 do
                 {
@@ -160,7 +160,7 @@ namespace Capture
                             checkAgain = false;
                         else if (Math.Abs(lastValue - currentValue) < 3)
                         {
-                            timeout = true;
+                            done = true;
                         }
                         lastValue = currentValue;
                     }
@@ -170,9 +170,9 @@ namespace Capture
                     }
                     retries++;
                     if (retries == 5)
-                        timeout = true;
+                        done = true;
 
-                } while (!timeout && !_Abort);
+                } while (!done && !_Abort);
 
                 // If every attempt failed, currentValue is still -1 and this step adds no point.
                 if (currentValue != -1f)
@@ -315,12 +315,12 @@ namespace Capture
             if (!_retry)
             {
                 _lastLength = form.LineLength;
-                var currentValue = (float) ((OverlayLine) overlay).GetLength();
+                var lineLength = (float) ((OverlayLine) overlay).GetLength();
                 // Same units as the automatic path: the entered length in millimetres times 1000,
                 // over the drawn line length in pixels. Example: 5 mm drawn as 250 px gives 20 per
                 // pixel. Unlike the automatic path, no ordering check is made before the point is
                 // added.
-                var size = (_lastLength*1000)/currentValue;
+                var size = (_lastLength*1000)/lineLength;
                 keyPoints.Add(new PointF(currentZoomLevel, size));
             }
             else
@@ -339,10 +339,10 @@ namespace Capture
         /// </summary>
         private float CalibrateDot()
         {
-            const float result = -1f;
+            const float noCircle = -1f;
             if (m_MetricCalibrator == null)
             {
-                return result;
+                return noCircle;
             }
 
             var width = _mainForm.m_ImgDisp[0].Width();
@@ -350,7 +350,7 @@ namespace Capture
 
             var xCentre = width/2;
             var yCentre = height/2;
-            var stepInfo = 1;
+            var radiusStep = 1;
 
             // Resetting Q to zero means any found circle beats it, and a Q still at zero after the
             // scan means nothing was found.
@@ -362,7 +362,7 @@ namespace Capture
                 // The radius step grows with the radius, from 1 px up to a cap of 10 px. Example:
                 // r = 10 steps 2, and r = 95 steps 10. This keeps the coarse scan short on large
                 // circles.
-                stepInfo = Math.Min(10, (1 + (r/10)));
+                radiusStep = Math.Min(10, (1 + (r/10)));
                 // Find all the circles in a certain radius range
                 if (m_MetricCalibrator.FindCircle(r, (width/8), width - (width/8), height/8, height - (height/8)))
                 {
@@ -382,12 +382,12 @@ namespace Capture
                     m_CalOverlayAuto.Location = new Point(xCentre, yCentre);
                 }
                 _mainForm.Display.Invalidate();
-                r += stepInfo;
+                r += radiusStep;
             }
 
             if (m_MetricCalibrator.FinalBestCircle.Q == 0)
             {
-                return -1f;
+                return noCircle;
             }
 
             var lowRadius = (int) (m_MetricCalibrator.FinalBestCircle.Radius*0.95);
@@ -395,9 +395,9 @@ namespace Capture
             var xStart = m_MetricCalibrator.FinalBestCircle.X;
             var yStart = m_MetricCalibrator.FinalBestCircle.Y;
 
-            for (int t = lowRadius; t < highRadius; t++)
+            for (int radius = lowRadius; radius < highRadius; radius++)
             {
-                if (m_MetricCalibrator.FindCircleFine(t, (xStart - 10), (xStart + 10), (yStart - 10), (yStart + 10)))
+                if (m_MetricCalibrator.FindCircleFine(radius, (xStart - 10), (xStart + 10), (yStart - 10), (yStart + 10)))
                 {
                     // Using >= here, where the coarse pass uses >, lets a fine match of equal
                     // quality replace the coarse one, so the refined centre and radius are

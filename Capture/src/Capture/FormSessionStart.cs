@@ -376,8 +376,8 @@ namespace Capture
         {
             // Each invalid file-name character and each dot becomes "_", so "A/B.1" gives "A_B_1"
             // and the result holds no extension separator. Null input throws on Split.
-            String temp = String.Join("_", filename.Split(Path.GetInvalidFileNameChars()));
-            return String.Join("_", temp.Split('.'));
+            String withoutInvalidChars = String.Join("_", filename.Split(Path.GetInvalidFileNameChars()));
+            return String.Join("_", withoutInvalidChars.Split('.'));
         }
 
         /// <summary> Number entry that shifts each new digit into the two-digit day </summary>
