@@ -190,7 +190,7 @@ namespace Capture
             try
             {
                 var recentText = new List<string>();
-                XmlSerializer x = new XmlSerializer(recentText.GetType());
+                XmlSerializer serializer = new XmlSerializer(recentText.GetType());
                 string dirpath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Allatec";
                 // With no folder the list stays empty, because the Load handler has already
                 // cleared the designer's placeholder items.
@@ -200,7 +200,7 @@ namespace Capture
                 }
                 using (StreamReader sr = new StreamReader(dirpath + "\\RecentText.xml"))
                 {
-                    recentText = (List<string>)x.Deserialize(sr);
+                    recentText = (List<string>)serializer.Deserialize(sr);
 
                     // The list is only replaced after the file deserialises. On any failure the
                     // error is logged and false is returned.
@@ -234,7 +234,7 @@ namespace Capture
                 {
                     recentText.Add(txt);
                 }
-                XmlSerializer x = new XmlSerializer(recentText.GetType());
+                XmlSerializer serializer = new XmlSerializer(recentText.GetType());
                 string dirpath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Allatec";
                 if (!Directory.Exists(dirpath))
                 {
@@ -245,7 +245,7 @@ namespace Capture
                 }
                 using (StreamWriter sw = new StreamWriter(dirpath + "\\RecentText.xml"))
                 {
-                    x.Serialize(sw, recentText);
+                    serializer.Serialize(sw, recentText);
                     sw.Close();
                 }
             }

@@ -54,7 +54,7 @@ namespace Capture
 		{
 			UpdateLayout();
 
-			thumbNailImageStrip1.ThumbClickHander = new ThumbNailImageStrip.ThumbClickedHandler(ThumbClickHandler);
+			thumbNailImageStrip1.ThumbClickHandler = new ThumbNailImageStrip.ThumbClickedHandler(ThumbClickHandler);
 		}
 
 		public void SetDisplayLayout(DisplayLayout layout)
@@ -512,10 +512,10 @@ namespace Capture
 				return;
 
 			// A copy, so the file is not held open.
-			Bitmap obj;
+			Bitmap bmp;
 			using (Bitmap file = new Bitmap(openFileDialog1.FileName))
-				obj = new Bitmap(file);
-			displayPanel2.Image = obj;
+				bmp = new Bitmap(file);
+			displayPanel2.Image = bmp;
 			// A loaded file is fitted to its panel rather than taking the shared zoom.
 			displayPanel2.ZoomToFit();
 			displayPanel2.Invalidate();
@@ -535,10 +535,10 @@ namespace Capture
 			if (openFileDialog1.ShowDialog() != DialogResult.OK)
 				return;
 
-			Bitmap obj;
+			Bitmap bmp;
 			using (Bitmap file = new Bitmap(openFileDialog1.FileName))
-				obj = new Bitmap(file);
-			displayPanel3.Image = obj;
+				bmp = new Bitmap(file);
+			displayPanel3.Image = bmp;
 			displayPanel3.ZoomToFit();
 			displayPanel3.Invalidate();
 		}
@@ -556,10 +556,10 @@ namespace Capture
 			if (openFileDialog1.ShowDialog() != DialogResult.OK)
 				return;
 
-			Bitmap obj;
+			Bitmap bmp;
 			using (Bitmap file = new Bitmap(openFileDialog1.FileName))
-				obj = new Bitmap(file);
-			displayPanel4.Image = obj;
+				bmp = new Bitmap(file);
+			displayPanel4.Image = bmp;
 			displayPanel4.ZoomToFit();
 			displayPanel4.Invalidate();			
 		}

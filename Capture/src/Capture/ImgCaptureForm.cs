@@ -308,7 +308,7 @@ namespace Capture
             }
         }
 
-        public static void LogMsg(string sMessage, EVENTTYPE nErrorType)
+        public static void LogMsg(string sMessage, EVENTTYPE eventType)
         {
             // Messages are dropped while the thread is not running or is stopping. VERBOSE
             // messages are also dropped unless LogVerbose(true) was called.
@@ -322,7 +322,7 @@ namespace Capture
             }
             if (!m_bVerbose)
             {
-                if (nErrorType == EVENTTYPE.VERBOSE)
+                if (eventType == EVENTTYPE.VERBOSE)
                 {
                     return;
                 }
@@ -336,10 +336,10 @@ namespace Capture
             try
             {
                 string szPrefix;
-                string szDateTime = System.DateTime.Now.ToShortDateString().ToString() + " " + System.DateTime.Now.ToLongTimeString().ToString() + " ==> ";
+                string szDateTime = System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToLongTimeString() + " ==> ";
 
                 string szType = "EVENT:";
-                switch (nErrorType)
+                switch (eventType)
                 {
                     case EVENTTYPE.VERBOSE:
                         szType = "DETAIL:";

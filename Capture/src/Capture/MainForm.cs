@@ -31,7 +31,7 @@ namespace Capture
         /// </summary>
         private FormProgress FP = new FormProgress();
 
-        private ZENNERIO.CaptureDevice.GrabCallbackDelegate m_CB;
+        private ZENNERIO.CaptureDevice.GrabCallbackDelegate m_GrabCallback;
 
         private FPSCounter m_FPSCounter;
 
@@ -160,7 +160,7 @@ namespace Capture
 
         public float ScaleBarLength
         {
-            get { return (float) Imager.AnnotateScaleBarLength; }
+            get { return Imager.AnnotateScaleBarLength; }
             // Each scale bar setter saves the Imager settings immediately rather than waiting for
             // the form to close.
             set
@@ -254,9 +254,7 @@ namespace Capture
 
                 using (System.IO.StreamReader reader = new System.IO.StreamReader(szPath + "\\SessionOptions.xml"))
                 {
-                    SessionOptions EI = (SessionOptions)serializer.Deserialize(reader);
-
-                    _loadedSessionOptions = EI;
+                    _loadedSessionOptions = (SessionOptions)serializer.Deserialize(reader);
 
                     reader.Close();
                 }
@@ -367,7 +365,7 @@ namespace Capture
             InitAnnotationUI();
 
             //Thumb click callback
-            thumbNailImageStrip1.ThumbClickHander = new
+            thumbNailImageStrip1.ThumbClickHandler = new
                 ThumbNailImageStrip.ThumbClickedHandler(ThumbClickHandler);
 
             //Check the license file and do a license check if there is no valid lic found
@@ -434,8 +432,7 @@ namespace Capture
                 foreach (System.Drawing.PointF p in _calibration.SourceList)
                 {
                     n++;
-                    string szStr = n.ToString();
-                    cbZoomStep.Items.Add(szStr);
+                    cbZoomStep.Items.Add(n.ToString());
                 }
             }
         }
@@ -602,11 +599,11 @@ namespace Capture
 
                     // Start live capture
                     EventLogger.LogMsg("Starting acq.", EventLogger.EVENTTYPE.INFO);
-                    // The delegate is held in m_CB so it stays referenced for as long as the
-                    // device may call it.
-                    m_CB = new ZENNERIO.CaptureDevice.GrabCallbackDelegate(Capture_Frame_Callback);
+                    // The delegate is held in m_GrabCallback so it stays referenced for as long as
+                    // the device may call it.
+                    m_GrabCallback = new ZENNERIO.CaptureDevice.GrabCallbackDelegate(Capture_Frame_Callback);
 
-                    if (m_CapMngr.Device(0).RegisterGrabCallback(m_CB, this) == true)
+                    if (m_CapMngr.Device(0).RegisterGrabCallback(m_GrabCallback, this) == true)
                     {
                         if (m_CapMngr.Device(0).StartGrab() == false)
                         {
@@ -691,7 +688,7 @@ namespace Capture
         }
 
         // Update statusbar resolution
-        private delegate void delagateUpdateDisplay();
+        private delegate void delegateUpdateDisplay();
 
         private void UpdateDisplay()
         {
@@ -712,10 +709,10 @@ namespace Capture
 
         public void Capture_Frame_Callback(ref ZENNERIO.CaptureDevice.CBDATA mStruct)
         {
-            int nImgWidth = (Int32)mStruct.CapImg.nWidth;
-            int nImgHeight = (Int32)mStruct.CapImg.nHeight;
+            int nImgWidth = mStruct.CapImg.nWidth;
+            int nImgHeight = mStruct.CapImg.nHeight;
 
-            int nBitDepth = mStruct.CapImg.nChannels;
+            int nChannels = mStruct.CapImg.nChannels;
 
             // Frames smaller than 16 pixels on either side are dropped before any buffer is
             // touched.
@@ -724,7 +721,7 @@ namespace Capture
 
             // Only 1- and 3-channel frames are shown and any other channel count is dropped. The
             // display buffers are always created with 3 channels.
-            switch (nBitDepth)
+            switch (nChannels)
             {
                 case 1: // 8 bits
                 case 3:
@@ -733,8 +730,6 @@ namespace Capture
                     // rely on that.
                     if (IsUpdateDisplayOn == false) return;
                             
-                    ZENNERIO.DisplayPanel disp = displayPanel;
-
                     // Both buffers are rebuilt together when the frame size changes, and the view
                     // is then refitted. They must stay the same size for SwapBuffers.
                     if (!m_ImgDisp[0].IsSameSize(nImgWidth, nImgHeight, 3))
@@ -752,21 +747,21 @@ namespace Capture
 
                     // Each frame is written into the back buffer and then swapped in under the
                     // panel lock, so the buffer being drawn is never the one being filled.
-                    int n = disp.BackBuffer();
+                    int nBackBuffer = displayPanel.BackBuffer();
 
                     if (Imager.MonoMode == 1)
                         ZENNERIO.ImgDisp.ConvertToGrey(ref mStruct);
 
-                    m_ImgDisp[n].Copy(ref mStruct, m_bMirrorX, m_bMirrorY);
+                    m_ImgDisp[nBackBuffer].Copy(ref mStruct, m_bMirrorX, m_bMirrorY);
 
-                    disp.LockImage();
-                    disp.SwapBuffers();
-                    disp.ReleaseImage();
+                    displayPanel.LockImage();
+                    displayPanel.SwapBuffers();
+                    displayPanel.ReleaseImage();
                     this.m_FPSCounter.CaptureEvent();
                     // This waits at most 200 ms for the UI thread to run the refresh, so the
                     // capture thread cannot queue refreshes faster than the UI handles them. A
                     // busy UI delays the next frame by no more than that.
-                    this.BeginInvoke(new delagateUpdateDisplay(UpdateDisplay)).AsyncWaitHandle.WaitOne(200);
+                    this.BeginInvoke(new delegateUpdateDisplay(UpdateDisplay)).AsyncWaitHandle.WaitOne(200);
 
                     break;
             }
@@ -791,18 +786,18 @@ namespace Capture
 
         private void btnStartSession_Click(object sender, EventArgs e)
         {
-            FormSessionStart SS = new FormSessionStart(_loadedSessionOptions);
+            FormSessionStart sessionStartForm = new FormSessionStart(_loadedSessionOptions);
 
-            if (SS.ShowDialog() == DialogResult.OK)
+            if (sessionStartForm.ShowDialog() == DialogResult.OK)
             {
-                if (SS.CompletedSessionInfo != null)
+                if (sessionStartForm.CompletedSessionInfo != null)
                 {
-                    _sessionInfo = SS.CompletedSessionInfo;
+                    _sessionInfo = sessionStartForm.CompletedSessionInfo;
                     SessionStarted();
                     
                     //Get the session overlay spec - this will also have been 
                     //populated by the session creation form.
-                    _SessionAnnotation = SS.Overlay;
+                    _SessionAnnotation = sessionStartForm.Overlay;
                     // This spec is reused after every snapshot and whenever annotation mode ends.
                     ApplySessionAnnotation(_SessionAnnotation);
 
@@ -846,7 +841,7 @@ namespace Capture
                 Graphics g = CreateGraphics();
                 // The text is measured with the form's Graphics in Arial at the overlay size, so
                 // the label can be placed inside a corner.
-                SizeF s = g.MeasureString(szString, Font1);
+                SizeF textSize = g.MeasureString(szString, Font1);
                 g.Dispose();
                 Font1.Dispose();
                 brush.Dispose();
@@ -868,17 +863,17 @@ namespace Capture
                             // The right and bottom corners subtract the text size from the last
                             // pixel. Image width 1024 and text width 80.6 give x = 1023 - 80 =
                             // 943.
-                            pt = new Point(ImageWidth - 1 - (int)s.Width, 0);
+                            pt = new Point(ImageWidth - 1 - (int)textSize.Width, 0);
                             break;
                         }
                     case SESSIONOVERLAYPOSITION.BOTTOMLEFT:
                         {
-                            pt = new Point(0, ImageHeight - 1 - (int)s.Height);
+                            pt = new Point(0, ImageHeight - 1 - (int)textSize.Height);
                             break;
                         }
                     case SESSIONOVERLAYPOSITION.BOTTOMRIGHT:
                         {
-                            pt = new Point(ImageWidth - 1 - (int)s.Width, ImageHeight - 1 - (int)s.Height);
+                            pt = new Point(ImageWidth - 1 - (int)textSize.Width, ImageHeight - 1 - (int)textSize.Height);
                             break;
                         }          
                 }
@@ -954,9 +949,8 @@ namespace Capture
             btnSnapshot.Enabled = false;
 
             //Form the save string (don't need to set a filename for it)
-            String szFilename = "Unassigned";
             String szBackupFilename = null;
-            szFilename = FileIOTools.FormSaveString(_sessionInfo, false);
+            String szFilename = FileIOTools.FormSaveString(_sessionInfo, false);
 
             if (Imager.EnableBackupPath)
                 szBackupFilename = FileIOTools.FormSaveString(_sessionInfo, true);
@@ -1047,7 +1041,7 @@ namespace Capture
         //use the EXIF user comment and maker note to write scale (microns per pixel) to the image
         private void AddExifInfo(string szFilename)
         {
-            System.Text.Encoding AE = System.Text.Encoding.UTF8;
+            System.Text.Encoding encoding = System.Text.Encoding.UTF8;
 
             PropertyItem piScale = null;
 
@@ -1087,7 +1081,7 @@ namespace Capture
                 // The text is written as UTF-8 with a trailing zero byte, which ConvertToString
                 // drops again when reading. Its layout, "Objective=0 Scale=<scale>
                 // Magnification=0", is what ReadExifData splits on spaces and '='.
-                piScale.Value = AE.GetBytes(szInfo + (Char)0x00);
+                piScale.Value = encoding.GetBytes(szInfo + (Char)0x00);
                 piScale.Len = piScale.Value.Length;
                 XBitmap.SetPropertyItem(piScale);
                 
@@ -1106,10 +1100,9 @@ namespace Capture
 
         private void ReadExifData(String fileName)
         {
-            PropertyItem EXIF_Object_Name = null;
-            PropertyItem EXIF_Object_Scale = null;
+            PropertyItem piUserComment = null;
+            PropertyItem piMakerNote = null;
 
-            System.Text.Encoding aE = System.Text.Encoding.UTF8;
             string oStr;
 
 
@@ -1118,8 +1111,8 @@ namespace Capture
                 try
                 {
                     //read the user comment and the maker note
-                    EXIF_Object_Name = XBitmap.GetPropertyItem(0x9286);
-                    EXIF_Object_Scale = XBitmap.GetPropertyItem(0x927c);
+                    piUserComment = XBitmap.GetPropertyItem(0x9286);
+                    piMakerNote = XBitmap.GetPropertyItem(0x927c);
 
                 }
                 catch (System.Exception exc)
@@ -1131,10 +1124,10 @@ namespace Capture
                 }
 
 
-                oStr = ConvertToString(EXIF_Object_Name.Value);
+                oStr = ConvertToString(piUserComment.Value);
                 Trace.WriteLine("EXIF Comment = " + oStr);
 
-                oStr = ConvertToString(EXIF_Object_Scale.Value);
+                oStr = ConvertToString(piMakerNote.Value);
                 Trace.WriteLine("EXIF Data = " + oStr);
 
                 //Now parse the data
@@ -1147,15 +1140,15 @@ namespace Capture
                 // gives a fixed scale of 2.5.
                 foreach (String szItem in oStr.Split(' '))
                 {
-                    string[] abc = szItem.Split('=');
+                    string[] keyValue = szItem.Split('=');
 
-                    if (abc[0] == "Scale")
+                    if (keyValue[0] == "Scale")
                     {
-                        dScale = double.Parse(abc[1]);
+                        dScale = double.Parse(keyValue[1]);
                     }
-                    if (abc[0] == "Magnification")
+                    if (keyValue[0] == "Magnification")
                     {
-                        dMag = double.Parse(abc[1]);
+                        dMag = double.Parse(keyValue[1]);
                     }
                 }
 
@@ -1227,7 +1220,7 @@ namespace Capture
             //Read the EXIF data so we can show the scale
             ReadExifData(szFilename);
 
-            // This stays true until LeaveAnnotationmode and switches scale lookups from the camera
+            // This stays true until LeaveAnnotationMode and switches scale lookups from the camera
             // zoom to the scale read from the file.
             _loadedFile = true;
             return true;
@@ -1325,9 +1318,9 @@ namespace Capture
 
             if (keyData == (Keys.Control | Keys.T))
             {
-                FormSaveOptions dlg = new FormSaveOptions(m_nCurrentZoom);
-                dlg.CapDevice = m_CapMngr.Device(0);
-                dlg.ShowDialog(this);
+                FormSaveOptions saveOptionsDlg = new FormSaveOptions(m_nCurrentZoom);
+                saveOptionsDlg.CapDevice = m_CapMngr.Device(0);
+                saveOptionsDlg.ShowDialog(this);
             }
 
             if (keyData == Keys.Escape)
@@ -1446,12 +1439,12 @@ namespace Capture
             // before the manual step is applied.
             cbAutoBrightness.Checked = false;
 
-            int n = 0;
-            m_CapMngr.Device(0).GetCamParameter(ZENNERIO.CaptureDevice.VXCAMPARAM.VXCP_AUTOEXPOSURE_COMP_LEVEL_CUR, ref n);
-            n -= Imager.ExposureIncrementSize;
+            int nLevel = 0;
+            m_CapMngr.Device(0).GetCamParameter(ZENNERIO.CaptureDevice.VXCAMPARAM.VXCP_AUTOEXPOSURE_COMP_LEVEL_CUR, ref nLevel);
+            nLevel -= Imager.ExposureIncrementSize;
             
             // The level never goes below 0, so a level of 1 with an increment of 2 is set to 0.
-            m_CapMngr.Device(0).SetCamParameter(ZENNERIO.CaptureDevice.VXCAMPARAM.VXCP_AUTOEXPOSURE_COMP_LEVEL_CUR, Math.Max(n,0));
+            m_CapMngr.Device(0).SetCamParameter(ZENNERIO.CaptureDevice.VXCAMPARAM.VXCP_AUTOEXPOSURE_COMP_LEVEL_CUR, Math.Max(nLevel,0));
         }
 
         private void btnBrightnessUp_Click(object sender, EventArgs e)
@@ -1461,12 +1454,12 @@ namespace Capture
 
             cbAutoBrightness.Checked = false;
 
-            int n = 0;
+            int nLevel = 0;
             int nMax =14;       //8x auto max default gain + 6db it seems
-            m_CapMngr.Device(0).GetCamParameter(ZENNERIO.CaptureDevice.VXCAMPARAM.VXCP_AUTOEXPOSURE_COMP_LEVEL_CUR, ref n);
-            n += Imager.ExposureIncrementSize;
+            m_CapMngr.Device(0).GetCamParameter(ZENNERIO.CaptureDevice.VXCAMPARAM.VXCP_AUTOEXPOSURE_COMP_LEVEL_CUR, ref nLevel);
+            nLevel += Imager.ExposureIncrementSize;
             // The level is capped at nMax, so 13 plus an increment of 2 is set to 14.
-            m_CapMngr.Device(0).SetCamParameter(ZENNERIO.CaptureDevice.VXCAMPARAM.VXCP_AUTOEXPOSURE_COMP_LEVEL_CUR, Math.Min(n,nMax));
+            m_CapMngr.Device(0).SetCamParameter(ZENNERIO.CaptureDevice.VXCAMPARAM.VXCP_AUTOEXPOSURE_COMP_LEVEL_CUR, Math.Min(nLevel,nMax));
         }
  
         #region zoom control
@@ -1704,7 +1697,7 @@ namespace Capture
             }
             else
             {
-                LeaveAnnotationmode();
+                LeaveAnnotationMode();
             }
 
             UpdateGUI();
@@ -1743,7 +1736,7 @@ namespace Capture
 
         }
 
-        private void LeaveAnnotationmode()
+        private void LeaveAnnotationMode()
         {
             if (_AnnotationHasChangedSinceLastSave == true)
             {
@@ -1976,9 +1969,9 @@ namespace Capture
         private void ThumbClickHandler(int nThumb)
         {
             String szFilename = "";
-            Bitmap XB = null;
+            Bitmap thumbBitmap = null;
 
-            thumbNailImageStrip1.GetPicBoxImage(nThumb, out XB, ref szFilename);
+            thumbNailImageStrip1.GetPicBoxImage(nThumb, out thumbBitmap, ref szFilename);
 
             if (szFilename == null)
                 return;
@@ -2167,20 +2160,20 @@ namespace Capture
                 return;
 
             ComboBox CB = (ComboBox)sender;
-            int nIndex = 1;
+            int nWidth = 1;
 
             try
             {
                 // The width falls back to 1 if the item is not an int.
-                nIndex = (int)CB.Items[e.Index];
+                nWidth = (int)CB.Items[e.Index];
             }
             catch { }
 
-            Point S = new Point(e.Bounds.X + 3, e.Bounds.Y + e.Bounds.Height / 2);
-            Point E = new Point(e.Bounds.Width - 3, e.Bounds.Y + e.Bounds.Height / 2);
+            Point ptStart = new Point(e.Bounds.X + 3, e.Bounds.Y + e.Bounds.Height / 2);
+            Point ptEnd = new Point(e.Bounds.Width - 3, e.Bounds.Y + e.Bounds.Height / 2);
             // Each entry is drawn as a line as thick as its own width value.
-            using (Pen pen = new Pen(Color.Black, nIndex))
-                e.Graphics.DrawLine(pen, S, E);
+            using (Pen pen = new Pen(Color.Black, nWidth))
+                e.Graphics.DrawLine(pen, ptStart, ptEnd);
             e.DrawFocusRectangle();
         }
 
@@ -2190,10 +2183,10 @@ namespace Capture
                 return;
 
             ComboBox CB = (ComboBox)sender;
-            SolidBrush CBR = new SolidBrush((Color)CB.Items[e.Index]);
-            e.Graphics.FillRectangle(CBR, e.Bounds.X + 2, e.Bounds.Y + 1, e.Bounds.Width - 4, e.Bounds.Height - 3);
+            SolidBrush brush = new SolidBrush((Color)CB.Items[e.Index]);
+            e.Graphics.FillRectangle(brush, e.Bounds.X + 2, e.Bounds.Y + 1, e.Bounds.Width - 4, e.Bounds.Height - 3);
 
-            CBR.Dispose();
+            brush.Dispose();
 
             // White is item 0, so it gets a black outline to stay visible on the white list.
             if (e.Index == 0)
@@ -2233,7 +2226,7 @@ namespace Capture
                         this.Cursor = Cursors.Default;
 
                         newoverlay = new ZENNERIO.OverlayScaleBar();
-                        float SelectedBarSizeMicrons = this.ScaleBarLength;
+                        float SelectedBarLength = this.ScaleBarLength;
 
                         ((ZENNERIO.OverlayScaleBar)newoverlay)._PixelScaleMicronsPerPix = CurrentCalibration.GetScale(_loadedFile ? -1 : m_nCurrentZoom);
                         ((ZENNERIO.OverlayScaleBar)newoverlay).ShowText = true;
@@ -2250,15 +2243,15 @@ namespace Capture
                         {
                             case ZENNERIO.Overlay.SCALEUNITS.SU_CM:
                                 ((ZENNERIO.OverlayScaleBar)newoverlay)._Units = ZENNERIO.Overlay.SCALEUNITS.SU_CM;
-                                ((ZENNERIO.OverlayScaleBar)newoverlay)._LengthInMicrons = (int)(SelectedBarSizeMicrons * 10000.0f);
+                                ((ZENNERIO.OverlayScaleBar)newoverlay)._LengthInMicrons = (int)(SelectedBarLength * 10000.0f);
                                 break;
                             case ZENNERIO.Overlay.SCALEUNITS.SU_MM:
                                 ((ZENNERIO.OverlayScaleBar)newoverlay)._Units = ZENNERIO.Overlay.SCALEUNITS.SU_MM;
-                                ((ZENNERIO.OverlayScaleBar)newoverlay)._LengthInMicrons = (int)(SelectedBarSizeMicrons * 1000.0f);
+                                ((ZENNERIO.OverlayScaleBar)newoverlay)._LengthInMicrons = (int)(SelectedBarLength * 1000.0f);
                                 break;
                             case ZENNERIO.Overlay.SCALEUNITS.SU_UM:
                                 ((ZENNERIO.OverlayScaleBar)newoverlay)._Units = ZENNERIO.Overlay.SCALEUNITS.SU_UM;
-                                ((ZENNERIO.OverlayScaleBar)newoverlay)._LengthInMicrons = (int)SelectedBarSizeMicrons;
+                                ((ZENNERIO.OverlayScaleBar)newoverlay)._LengthInMicrons = (int)SelectedBarLength;
                                 break;
                         }
 

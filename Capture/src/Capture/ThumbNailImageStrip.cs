@@ -25,7 +25,7 @@ namespace Capture
         private Rectangle dragBoxFromMouseDown;
 
         public delegate void ThumbClickedHandler(int nThumbIndex);
-        public ThumbClickedHandler ThumbClickHander;
+        public ThumbClickedHandler ThumbClickHandler;
 
 		public ThumbNailImageStrip()
 		{
@@ -39,9 +39,6 @@ namespace Capture
         /// </summary>
         private void ThumbNailImageStrip_Load(object sender, System.EventArgs e)
         {
-            int w = Width;
-            int h = Height;
-
             m_PBoxes = new PictureBox[m_nNumberOfThumbs];
 
             for (int i = 0; i < m_PBoxes.Length; i++)
@@ -245,13 +242,13 @@ namespace Capture
             }
             PictureBox pb = (PictureBox)sender;
 
-            if (ThumbClickHander != null)
+            if (ThumbClickHandler != null)
             {
                 for (int i = 0; i < m_PBoxes.Length; i++)
                 {
                     if (m_PBoxes[i].Equals(pb))
                     {
-                        ThumbClickHander(i);
+                        ThumbClickHandler(i);
                         return;
                     }
                 }
